@@ -1,0 +1,497 @@
+using System;
+
+using UnityEngine;
+
+
+using System.IO;
+ 
+public partial class maingame : MonoBehaviour
+
+{
+	public static maingame Instance
+
+	{
+		get
+		{
+			if (maingame.instance == null)
+			{
+				maingame.instance = new GameObject("maingame").AddComponent<maingame>();
+			}
+
+			return maingame.instance;
+		}
+	}
+	
+	public void OnApplicationQuit()
+	{
+		maingame.instance = null;
+	}
+
+	public static Vector2 size = new Vector2(0f, 1f);
+	public static Vector2 size2 = new Vector2(0f, 1f);
+	public static float basefontsize = 50f;
+
+	
+	public static long CurrentTimeMillis()
+	{
+		return System.DateTime.UtcNow.Ticks / 10000L;
+	}
+
+	private int parseint(string stem1)
+	{
+		int result;
+		try
+		{
+			result = Convert.ToInt32(stem1);
+		}
+		catch (FormatException ex)
+		{
+			print(ex);
+			result = 0;
+		}
+		return result;
+	}
+
+	private static long parselong(string stem1)
+	{
+		long result;
+		try
+		{
+			result = Convert.ToInt64(stem1);
+		}
+		catch (FormatException ex)
+		{
+			print(ex);
+			result = 0L;
+		}
+		return result;
+	}
+
+	public void resetgame()
+	{
+		Camera.main.orthographicSize = Screen.height / 2f * 1f;
+		running = true;
+		initintro();
+		joyxpos = Screen.width / 2;
+		joyypos = Screen.height / 2;
+		scanforjoysticks();
+		initmusic();
+	}
+
+	private void scanforjoysticks()
+	{
+		if (CurrentTimeMillis() < nextjoyscan)
+		{
+			return;
+		}
+
+		nextjoyscan = CurrentTimeMillis() + networktimeout;
+		if (Input.GetJoystickNames().Length != 0)
+		{
+			joystickactive = true;
+		}
+		 
+		else
+		{
+			joystickactive = false;
+		}
+	}
+
+	public void initsplash()
+	{
+		gamestate = 1;
+		float num = doorlocs[0] = 0f + (Screen.width - texturedoors[0].width * hscale * 6f) / 2f;
+		float num2 = texturedoors[0].width * hscale;
+		doorlocs[1] = num + num2 * 1f;
+		doorlocs[2] = num + num2 * 2f;
+		doorlocs[3] = num + num2 * 3f;
+		doorlocs[4] = num + num2 * 4f;
+		doorlocs[5] = num + num2 * 5f;
+		doorlocsx[0] = num + num2 * -1f + 10f * scale;
+		doorlocsx[1] = num + num2 * 0f + 10f * scale;
+		doorlocsx[2] = num + num2 * 1f + 10f * scale;
+		doorlocsx[3] = num + num2 * 4f - 10f * scale;
+		doorlocsx[4] = num + num2 * 5f - 10f * scale;
+		doorlocsx[5] = num + num2 * 6f - 10f * scale;
+		initfadein();
+	}
+
+	public void initopening()
+	{
+		gamestate = 2;
+	}
+
+	public void initintro()
+	{
+		gamestate = 0;
+	}
+
+	public void init()
+	{
+
+		if (liveweb)
+		{
+			trackerurl = "http://www.tracker-host.example:8080/DumberThanFB/Tracker?";
+		}
+
+		else
+		{
+			trackerurl = "http://localhost:8080/DumberThanFB/Tracker?";
+		}
+
+		animtimer = 1000f;
+		animtimer2 = 1000f;
+		hs = new HighScores();
+		loadhs();
+		content = new GUIContent("blank");
+		wxsize = Screen.width;
+		wysize = Screen.height;
+		scale = Screen.height / 1080f;
+		scale += Screen.width / 1920f;
+		scale /= 2f;
+		hscale = Screen.width / 1920f;
+		vscale = Screen.height / 1080f;
+		loadquestiondatabase();
+		unpackquestiondata();
+		processquestions();
+		for (int i = 0; i < 10; i++)
+		{
+			for (int j = 0; j < 12; j++)
+			{
+				lastquestions[i, j] = -1;
+			}
+		}
+
+		loadstockimages();
+		loadcategoryimages();
+		loadsounds();
+		Resources.UnloadUnusedAssets();
+		boardmainmenu = new GameShowBoard1();
+		boardplayarea = new GameShowBoard1();
+		boardresult = new GameShowBoard1();
+		boardhelpers = new GameShowBoard1();
+		boarddbopt = new GameShowBoard1();
+		boardmainmenu.init(-10000f, -10000f, 0f, -10000f, 0f, -10000f);
+		boardplayarea.init(-10000f, -10000f, 0f, -10000f, 0f, -10000f);
+		boardresult.init(-10000f, -10000f, 0f, -10000f, 0f, -10000f);
+		boardhelpers.init(-10000f, -10000f, 0f, -10000f, 0f, -10000f);
+		boarddbopt.init(-10000f, -10000f, 0f, -10000f, 0f, -10000f);
+		animheadtoppos = 0;
+		animheadtopcount = 0f;
+		animheadbotpos = 8;
+		animheadbotcount = 0f;
+		animarmleftpos = 0;
+		animarmleftcount = 0f;
+		animarmrightpos = 0;
+		animarmrightcount = 0f;
+		animtextindex = 0;
+		animtextcount = 0f;
+		inithostanimation(0, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, 1, true);
+		initIAPprimeANDROID();
+	}
+	
+	private void handlegamestate()
+	{
+		if (gamestate == 1)
+		{
+		}
+	}
+ 
+	private void drawgamestate()
+	{
+		if (gamestate == 0)
+		{
+			drawintro();
+		}
+		else if (gamestate == 1)
+		{
+			drawsplash();
+		}
+		else if (gamestate == 2)
+		{
+			drawopening();
+		}
+		else if (gamestate == 8)
+		{
+			drawpause();
+		}
+		else if (gamestate == 10)
+		{
+			drawhelpers();
+		}
+	}
+
+	private void OnGUI()
+	{
+		if (textysize == 0f)
+		{
+			gettextsize("TEST", basefontsize);
+			textysize = size.y;
+			if (!"ANDROID".Equals("WEB") && !"ANDROID".Equals("FB") && !"ANDROID".Equals("KONG"))
+			{
+				textysize *= 0.75f;
+			}
+
+			else
+			{
+				textysize *= scale * 1.25f;
+			}
+		}
+
+		checkbuttonsflag = false;
+		if (gamestate == 0)
+		{
+			drawintroUI();
+		}
+
+		if (gamestate == 1)
+		{
+			drawsplashUI();
+		}
+
+		if (gamestate == 2)
+		{
+			drawopeningUI();
+		}
+
+		if (gamestate == 3)
+		{
+			drawmainmenuUI();
+		}
+
+		if (gamestate == gamestatepingstore)
+		{
+			drawmainmenuUI();
+		}
+
+		if (gamestate == 12)
+		{
+			drawhighscoresUI();
+		}
+
+		if (gamestate == gamestatestore)
+		{
+			drawstoreUI();
+		}
+
+		if (gamestate == gamestatecodeentry)
+		{
+			drawcodeentryUI();
+		}
+		 
+		if (gamestate == gamestatehelp)
+		{
+			drawhelpUI();
+		}
+
+		if (gamestate == gamestateselectdbload)
+		{
+			drawselectdbloadUI();
+		}
+
+		if (gamestate == 11)
+		{
+			drawselectdbUI();
+		}
+
+		if (gamestate == 13)
+		{
+			drawoptionsUI();
+			return;
+		}
+		else if (gamestate == 15)
+		{
+			drawtransitioncatOUTUI();
+			return;
+		}
+		else if (gamestate == gamestatetransitioncatin)
+		{
+			drawtransitioncatINUI();
+			return;
+		}
+		else if (gamestate == gamestatefinalscore)
+		{
+			drawfinalscoreUI();
+			return;
+		}
+		else if (gamestate == 16)
+		{
+			drawtransitionqINUI();
+			return;
+		}
+		else if (gamestate == 17)
+		{
+			drawtransitionresultINUI();
+			return;
+		}
+		else if (gamestate == gamestatetransitioncancel)
+		{
+			drawtransitionresultINUI();
+			return;
+		}
+		else if (gamestate == gamestatetransitionconfirm)
+		{
+			drawtransitionresultINUI();
+			return;
+		}
+		else
+		{
+			if (gamestate == 4)
+			{
+				drawselectcategoryUI();
+			}
+
+			if (gamestate == gamestatestore2)
+			{
+				drawstore2UI();
+			}
+			else if (gamestate == gamestatetransitionstart)
+			{
+				drawtransitionstartUI();
+				return;
+			}
+			else if (gamestate == gamestatetransitionhighscore)
+			{
+				drawtransitionhighscoreUI();
+				return;
+			}
+			else if (gamestate == gamestatetransitionstore)
+			{
+				drawtransitionstoreUI();
+				return;
+			}
+			else if (gamestate == 25)
+			{
+				drawtransitionhelpUI();
+				return;
+			}
+			else if (gamestate == gamestatetransitionmmbutton)
+			{
+				drawtransitionmmbuttonUI();
+				return;
+			}
+			else
+			{
+				if (gamestate == 5)
+				{
+					drawquestionUI();
+				}
+
+				if (gamestate == 8)
+				{
+					drawpauseUI();
+				}
+
+				if (gamestate == 9)
+				{
+					drawresultUI();
+				}
+
+				if (gamestate == 10)
+				{
+					drawhelpersUI();
+				}
+			}
+		}
+
+		changefocus = false;
+		changekeyboard = false;
+	}
+	
+
+	public void loadsounds()
+	{
+	}
+
+	public void loadcategoryimages()
+	{
+		if (alreadyinitcategory)
+		{
+			return;
+		}
+
+		for (int i = 0; i < 10; i++)
+		{
+			if (gobjHelperHead[i] != null)
+			{
+				Destroy(gobjHelperHead[i]);
+				gobjHelperHead[i] = null;
+			}
+
+			texturehelperheads[i] = null;
+		}
+
+		if (gobjBG != null)
+		{
+			Destroy(gobjBG);
+			gobjBG = null;
+		}
+
+		texturebackground = null;
+		texturehostheadbase = null;
+		texturehostbody = null;
+		texturehostbody2 = null;
+		texturehosthead[0] = null;
+		texturehostrightarm[0] = null;
+		texturehostrightarm[1] = null;
+		texturehostrightarm[2] = null;
+		texturehostleftarm[0] = null;
+		texturehostleftarm[1] = null;
+		texturehostleftarm[2] = null;
+		textureheads1 = null;
+		textureheads2 = null;
+		textureheads3 = null;
+		Resources.UnloadUnusedAssets();
+		string path = "db" + currentdatabase;
+		for (int j = 0; j < 10; j++)
+		{
+			texturehelperheads[j] = Resources.Load<Texture2D>(path + "/lifeline_" + j);
+			gobjHelperHead[j] = new GameObject();
+			gobjHelperHead[j].name = "Healper Head " + j;
+			gobjHelperHead[j].AddComponent<SpriteRenderer>();
+			gobjHelperHead[j].GetComponent<SpriteRenderer>().sprite = new Sprite();
+			Vector2 pivot = new Vector2(0f, 1f);
+			Rect rect = new Rect(0f, 0f, texturehelperheads[j].width, texturehelperheads[j].height);
+			gobjHelperHead[j].GetComponent<SpriteRenderer>().sprite = Sprite.Create(texturehelperheads[j], rect, pivot, 1f);
+			gobjHelperHead[j].transform.localScale = new Vector3(scale, scale, 0f);
+			gobjHelperHead[j].SetActive(false);
+		}
+		texturebackground = Resources.Load<Texture2D>(path + "/BG");
+		gobjBG = new GameObject();
+		gobjBG.name = "Background";
+		gobjBG.AddComponent<SpriteRenderer>();
+		gobjBG.GetComponent<SpriteRenderer>().sprite = new Sprite();
+		Vector2 pivot2 = new Vector2(0f, 1f);
+		Rect rect2 = new Rect(0f, 0f, texturebackground.width, texturebackground.height);
+		gobjBG.GetComponent<SpriteRenderer>().sprite = Sprite.Create(texturebackground, rect2, pivot2, 1f);
+		convertscreentodisplayxy(Screen.width - texturebackground.width * hscale, 0f, 1f);
+		gobjBG.transform.position = new Vector3(convx, convy, 200f);
+		gobjBG.transform.localScale = new Vector3(hscale, vscale, 0f);
+		gobjBG.SetActive(false);
+		texturehostheadbase = Resources.Load<Texture2D>(path + "/host_head_base");
+		texturehostbody = Resources.Load<Texture2D>(path + "/host_torso");
+		texturehostbody2 = Resources.Load<Texture2D>(path + "/host_torso_plus");
+		texturehosthead[0] = Resources.Load<Texture2D>(path + "/host_head_idle");
+		texturehostrightarm[0] = Resources.Load<Texture2D>(path + "/host_mic_down");
+		texturehostrightarm[1] = Resources.Load<Texture2D>(path + "/host_mic_mid");
+		texturehostrightarm[2] = Resources.Load<Texture2D>(path + "/host_mic_up");
+		texturehostleftarm[0] = Resources.Load<Texture2D>(path + "/host_cue_down");
+		texturehostleftarm[1] = Resources.Load<Texture2D>(path + "/host_cue_mid");
+		texturehostleftarm[2] = Resources.Load<Texture2D>(path + "/host_cue_up");
+		textureheads1 = Resources.Load<Texture2D>(path + "/host_head_top");
+		textureheads2 = Resources.Load<Texture2D>(path + "/host_head_bottom_1");
+		textureheads3 = Resources.Load<Texture2D>(path + "/host_head_bottom_2");
+		chopheadstrips();
+		if (currentdatabase == 1)
+		{
+			for (int k = 0; k < 1; k++)
+			{
+				if (!(texturething[k] != null))
+				{
+					texturething[k] = Resources.Load<Texture2D>(path + "/thing_" + k);
+				}
+			}
+		}
+		alreadyinitcategory = true;
+	}
+}
