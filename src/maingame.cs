@@ -64,6 +64,10 @@ public partial class maingame : MonoBehaviour
 	{
 	}
 	
+	private void drawboardxmas()
+	{
+	}
+	
 	private void initlightpatternPA(int pat)
 	{
 		lightpatternPA = pat;

@@ -97,6 +97,31 @@ void drawboardstore()
 	
 	GUI.EndScrollView();
 }
+void drawboardcodeentry()
+{
+	drawboardplayareablank();
+
+	// header
+	GUI.DrawTexture( new Rect(boardplayarea.xloc+((Texture)textureboard3).width*scale/2-((Texture)texturepromo[1]).width*scale/2,boardplayarea.yloc+scafht+100*scale,((Texture)texturepromo[1]).width*scale,((Texture)texturepromo[1]).height*scale),texturepromo[1],ScaleMode.ScaleToFit,true,0 );
+
+	// the code, in five parts
+	float fieldstep = 190*scale;
+	float xloc = boardplayarea.xloc+((Texture)textureboard3).width*scale/2-fieldstep*5/2+15*scale;
+	float yloc = boardplayarea.yloc+scafht+400*scale;
+	GUI.skin.textField.fontSize = (int)(basefontsize*scale);
+	strinputcode1 = GUI.TextField(new Rect(xloc,yloc,160*scale,80*scale),strinputcode1,4);
+	strinputcode2 = GUI.TextField(new Rect(xloc+fieldstep,yloc,160*scale,80*scale),strinputcode2,4);
+	strinputcode3 = GUI.TextField(new Rect(xloc+fieldstep*2,yloc,160*scale,80*scale),strinputcode3,4);
+	strinputcode4 = GUI.TextField(new Rect(xloc+fieldstep*3,yloc,160*scale,80*scale),strinputcode4,4);
+	strinputcode5 = GUI.TextField(new Rect(xloc+fieldstep*4,yloc,160*scale,80*scale),strinputcode5,4);
+	GUI.skin.textField.fontSize = 13;
+
+	// buttons: submit where the store has Enter Code, cancel across from it
+	codecancelxloc = ((Texture)textureboard3).width*scale-((Texture)texturecode[0]).width*scale*1.5f;
+	codecancelyloc = codeentryyloc;
+	GUI.DrawTexture( new Rect(boardplayarea.xloc+codeentryxloc,boardplayarea.yloc+codeentryyloc,codeentryxsize,codeentryysize),texturecode[1],ScaleMode.ScaleToFit,true,0 );
+	GUI.DrawTexture( new Rect(boardplayarea.xloc+codecancelxloc,boardplayarea.yloc+codecancelyloc,codecancelxsize,codecancelysize),texturecode[2],ScaleMode.ScaleToFit,true,0 );
+}
 void checkhandledragwindow()
 {
 	deltay = lastmousey-mousey;

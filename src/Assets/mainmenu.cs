@@ -6,6 +6,12 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 public partial class maingame : MonoBehaviour 
 {
+void Start ()
+{
+	init();
+	resetgame();
+}
+
 void Update () 
 {
 	//Apply category if not already applied
