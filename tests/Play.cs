@@ -44,6 +44,30 @@ public sealed class Play : IDisposable
 		return condition();
 	}
 
+	/// <summary>The category board's labels in draw order: index i is row i / 2, column i % 2; 10 is the bonus.</summary>
+	public static List<Shown> Board() => Engine.Labels.FindAll(l => l.rect.x + l.rect.width / 2 < 1085);
+
+	/// <summary>PLAY from the main menu, until the category board stands.</summary>
+	public void StartGame()
+	{
+		ClickLabel("PLAY");
+		Assert.True(WaitFor(() => game.gamestate == maingame.gamestateselectcat && game.boardplayarea.ready));
+	}
+
+	/// <summary>Chooses a category on the board, until its question stands with the experts up.</summary>
+	public void ChooseCategory(int index)
+	{
+		Click(Board()[index]);
+		Assert.True(WaitFor(() => game.gamestate == maingame.gamestateplay && game.helpersstate[0] != 1 && Shows(game.answerstr[0])));
+	}
+
+	/// <summary>Clicks the right or a wrong answer.</summary>
+	public void Answer(bool right)
+	{
+		int i = right ? game.correctanswerind : (game.correctanswerind + 1) % game.menuentries[2];
+		ClickLabel(game.answerstr[i]);
+	}
+
 	/// <summary>From the intro to the main menu, skipping the fades and the doors.</summary>
 	public void ToMainMenu()
 	{
