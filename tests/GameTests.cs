@@ -138,20 +138,20 @@ public class GameTests
 		using Play p = new Play();
 		int[] table = { 5, 5, 3, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
 		for (int i = 0; i < maingame.maxhs; i++) (p.game.hs.name[i], p.game.hs.score[i]) = ("P" + i, table[i]);
-		p.ToMainMenu();
-		p.StartGame();
-		p.ChooseCategory(0);
-		p.Answer(true);
-		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcat && p.game.boardplayarea.ready, 15));
-		p.ChooseCategory(1);
-		p.Answer(false);
-		Assert.True(Play.WaitFor(() => Play.Shows("Enter Your Name"), 15));
+		OneRightThenWrong(p);
+		Assert.True(Play.Shows("Enter Your Name"));
 		Assert.Equal(new[] { "P0", "P1", "P2", "No Name", "P3" }, p.game.hs.name[..5]);
 		Assert.Equal("P23", p.game.hs.name[24]);
 		Assert.Equal(1, p.game.hs.stats[1]);
 
 		p.Restart();
 		for (int i = 0; i < maingame.maxhs; i++) p.game.hs.score[i] = 2;
+		OneRightThenWrong(p);
+		Assert.False(Play.Shows("Enter Your Name"));
+	}
+
+	static void OneRightThenWrong(Play p)
+	{
 		p.ToMainMenu();
 		p.StartGame();
 		p.ChooseCategory(0);
@@ -160,7 +160,6 @@ public class GameTests
 		p.ChooseCategory(1);
 		p.Answer(false);
 		Assert.True(Play.WaitFor(() => Play.Shows("You answered 1 question correctly !"), 15));
-		Assert.False(Play.Shows("Enter Your Name"));
 	}
 
 	[Fact]
@@ -187,5 +186,29 @@ public class GameTests
 			Assert.Equal(0, g.level[g.gamequestions[5, 0]]);
 			Assert.Equal(g.gamecategories[5, 0], g.category[g.gamequestions[5, 0]]);
 		}
+	}
+
+	[Fact]
+	public void OptionsAndTheLastPackSurviveARestart()
+	{
+		using Play p = new Play();
+		p.game.hs.OwnedDB = 1;
+		p.ToMainMenu();
+		Play.ClickLabel("OPTIONS");
+		Assert.True(Play.WaitFor(() => Play.Shows("SOUND")));
+		Play.ClickLabel("SOUND");
+		Play.Click(Done());
+		Assert.True(Play.WaitFor(() => Play.Shows("PACKS")));
+		Play.ClickLabel("PACKS");
+		Assert.True(Play.WaitFor(() => Play.Shows("Select Pack")));
+		Play.ClickLabel("Retro TV");
+		Assert.True(Play.WaitFor(() => p.game.currentdatabase == 1 && p.game.gamestate == maingame.gamestateselectdb));
+
+		p.Restart();
+		Assert.True(File.Exists(Path.Combine(p.data, "highscores.dat")));
+		Assert.False(p.game.hs.soundflag);
+		p.ToMainMenu();
+		Assert.True(Play.Shows("Retro TV"));
+		Assert.False(Play.Shows("General"));
 	}
 }
