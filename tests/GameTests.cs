@@ -29,6 +29,7 @@ public class GameTests
 		Assert.NotNull(Play.Texture("buzz_panic"));
 		Engine.Wait(2.3f);
 		Assert.False(Locked(p.game));
+		Assert.True(Play.WaitFor(() => Locked(p.game), 0.4f));
 		Assert.True(Play.WaitFor(() => Play.Sprite("answer_correct") != null, 1.5f));
 		Assert.NotNull(Play.Sprite("confetti2d(Clone)"));
 		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcat, 10));
