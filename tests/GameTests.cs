@@ -44,8 +44,6 @@ public class GameTests
 		Assert.True(Play.WaitFor(() => Play.Shows("You answered 1 question correctly !"), 10));
 	}
 
-	static Shown Done() => Engine.Textures.FindLast(t => t.text.StartsWith("done"));
-
 	[Fact]
 	public void PanicTakesTheAnswerBackAndConfirmAnswersWaitsForConfirm()
 	{
@@ -67,7 +65,7 @@ public class GameTests
 		Play.ClickLabel("OPTIONS");
 		Assert.True(Play.WaitFor(() => Play.Shows("CONFIRM ANSWERS")));
 		Play.ClickLabel("CONFIRM ANSWERS");
-		Play.Click(Done());
+		Play.ClickDone();
 		Assert.True(Play.WaitFor(() => Play.Shows("PLAY")));
 		p.StartGame();
 		p.ChooseCategory(0);
@@ -107,7 +105,7 @@ public class GameTests
 		Play.Click(Engine.Fields[0]);
 		Engine.Type("Ada");
 		Assert.Equal("Ada", Engine.Fields[0].text);
-		Play.Click(Done());
+		Play.ClickDone();
 		Assert.True(Play.WaitFor(() => Play.Shows("PLAY") && p.game.boardmainmenu.ready));
 		p.Restart();
 		Assert.Equal(("Ada", 11, "General"), (p.game.hs.name[0], p.game.hs.score[0], p.game.hs.cat[0]));
@@ -129,7 +127,7 @@ public class GameTests
 		Engine.Drag(second.rect.x, 840, 0, -380);
 		Assert.True(Play.Label("Player1") == null || Play.Label("Player1").rect.y < second.rect.y);
 		Assert.NotNull(Play.Label("Player24"));
-		Play.Click(Done());
+		Play.ClickDone();
 		Assert.True(Play.WaitFor(() => Play.Shows("PLAY") && p.game.boardmainmenu.ready));
 	}
 
@@ -198,7 +196,7 @@ public class GameTests
 		Play.ClickLabel("OPTIONS");
 		Assert.True(Play.WaitFor(() => Play.Shows("SOUND")));
 		Play.ClickLabel("SOUND");
-		Play.Click(Done());
+		Play.ClickDone();
 		Assert.True(Play.WaitFor(() => Play.Shows("PACKS")));
 		Play.ClickLabel("PACKS");
 		Assert.True(Play.WaitFor(() => Play.Shows("Select Pack")));

@@ -3,8 +3,6 @@ using Xunit;
 
 public class MenuTests
 {
-	static Shown Done() => Engine.Textures.Find(t => t.text.StartsWith("done"));
-
 	/// <summary>The radio button drawn on the row of an options entry.</summary>
 	static string Radio(string entry)
 	{
@@ -23,7 +21,7 @@ public class MenuTests
 
 	static void DoneToMainMenu(Play p)
 	{
-		Play.Click(Done());
+		Play.ClickDone();
 		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestatemainmenu && p.game.boardmainmenu.ready && Play.Shows("PLAY")));
 	}
 

@@ -31,6 +31,8 @@ public sealed class Play : IDisposable
 	public static Shown Texture(string name) => Engine.Textures.FindLast(t => t.text == name);
 	public static void Click(Shown s) => Engine.Click(s.rect.x + s.rect.width / 2, s.rect.y + s.rect.height / 2);
 
+	public static void ClickDone() => Click(Engine.Textures.FindLast(t => t.text.StartsWith("done")));
+
 	public static void ClickLabel(string text)
 	{
 		Shown l = Label(text);

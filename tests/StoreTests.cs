@@ -8,8 +8,6 @@ public class StoreTests
 {
 	const string Packs = "Packs Available To Download";
 
-	static void ClickDone() => Play.Click(Engine.Textures.FindLast(t => t.text.StartsWith("done")));
-
 	static void Open(string entry, string shows)
 	{
 		Play.ClickLabel(entry);
@@ -23,7 +21,7 @@ public class StoreTests
 		p.ToMainMenu();
 		Open("PACKS", "Question Packs");
 		Assert.True(Play.Shows("You haven't downloaded any Question Packs yet, you can do that from the STORE."));
-		ClickDone();
+		Play.ClickDone();
 		Engine.Frame();
 		Assert.False(Play.Shows("Question Packs"));
 		Assert.Equal(maingame.gamestatemainmenu, p.game.gamestate);
@@ -68,7 +66,7 @@ public class StoreTests
 		Assert.True(Play.WaitFor(() => Play.Shows(Packs)));
 		Assert.Equal(0.2f, Play.Label("Movies").alpha);
 
-		ClickDone();
+		Play.ClickDone();
 		Assert.True(Play.WaitFor(() => Play.Shows("Your Purchase")));
 		Assert.True(Play.Shows("The Question Pack 'Movies' you purchased is now ready to play."));
 		p.Restart();
@@ -90,7 +88,7 @@ public class StoreTests
 		Play.ClickLabel("Retro TV");
 		Assert.True(Play.Shows("Loading Question Pack..."));
 		Assert.True(Play.WaitFor(() => Play.Texture("thing_0") != null && !Play.Shows("Loading Question Pack...")));
-		ClickDone();
+		Play.ClickDone();
 		Assert.True(Play.WaitFor(() => Play.Shows("PLAY")));
 		Assert.Contains(Engine.Labels, l => l.text == "Retro TV" && l.rect.y > Play.Label("EXIT").rect.yMax);
 
@@ -175,7 +173,7 @@ public class StoreTests
 		p.game.hs.OwnedDB = 2 | 8;
 		Open("STORE", Packs);
 		Assert.Equal(new[] { 1f, 0.2f, 1f, 0.2f }, p.game.storedatabasename.Select(n => Play.Label(n).alpha));
-		ClickDone();
+		Play.ClickDone();
 		Assert.True(Play.WaitFor(() => p.game.boardmainmenu.ready));
 
 		Open("PACKS", "Select Pack");
