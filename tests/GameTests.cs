@@ -19,7 +19,7 @@ public class GameTests
 		for (int i = 1; i <= 5; i++) Assert.NotNull(Play.Sprite("brain" + i));
 
 		p.ChooseCategory(0);
-		Assert.True(Play.Shows(p.game.questionstr) || Engine.Labels.Exists(l => l.text == p.game.questionstr));
+		Assert.True(Play.Shows(p.game.questionstr));
 		Assert.Equal(p.game.answerlevelcount[1], p.game.menuentries[2]);
 		for (int i = 0; i < p.game.menuentries[2]; i++) Assert.True(Play.Shows(p.game.answerstr[i]));
 
