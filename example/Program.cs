@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
+Engine.RealTime = true;
 maingame game = maingame.Instance;
 Engine.Frame();
 Show();

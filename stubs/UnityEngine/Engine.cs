@@ -67,6 +67,8 @@ namespace UnityEngine
 
 		public static TextWriter Log = Console.Error;
 		public static bool QuitRequested;
+		/// <summary>Set by the player: each frame takes Time.deltaTime of real time, as in Unity.</summary>
+		public static bool RealTime;
 		public static List<Shown> Labels = new List<Shown>();
 		public static List<Shown> Fields = new List<Shown>();
 		public static List<Shown> Textures = new List<Shown>();
@@ -108,6 +110,7 @@ namespace UnityEngine
 			}
 			Input.lastButton = Input.button;
 			typed = "";
+			if (RealTime) System.Threading.Thread.Sleep((int)(Time.deltaTime * 1000));
 		}
 
 		static List<MonoBehaviour> Live()
