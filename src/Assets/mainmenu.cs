@@ -280,7 +280,7 @@ float gettextheight(string str, float fsize)
 	GUI.skin.label.wordWrap = false;
 	GUI.skin.box.wordWrap = false; 
 	
-	return size.x;
+	return size.y;
 }
 
 void drawtextrightj(string str, float x , float y, float exsize, Color clr)
@@ -891,7 +891,7 @@ for (int i=0;i<12;i++)
 	if (File.Exists(Application.persistentDataPath + "/highscores.dat"))
 	{
 		BinaryFormatter formatter = new BinaryFormatter();
-		FileStream fs = File.Open(Application.persistentDataPath + "/highscores.dat" , FileMode.Open);
+		using FileStream fs = File.Open(Application.persistentDataPath + "/highscores.dat" , FileMode.Open);
 		hs = (HighScores)formatter.Deserialize(fs);
 		fs.Close();
 		currentdatabase = hs.lastdbplayed;

@@ -144,9 +144,9 @@ private bool checkhighscore()
    	    return false;
    	}
 
-   	if (x != gamestatestore)
+   	if (x != maxhs-1)
    	{
-   	    for (y=gamestatestore;y>x;y--)
+   	    for (y=maxhs-1;y>x;y--)
    	    {
    	    	hs.name[y] = hs.name[y-1];
 		hs.score[y] = hs.score[y-1];
@@ -762,7 +762,7 @@ int butind,butind2;
              {
                  butind = 1;
              }
-             y = x / 2 ;
+             y = x ;
              if (y <= transitioncount) butind = 2;
        }
 
