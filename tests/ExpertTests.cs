@@ -18,7 +18,7 @@ public class ExpertTests
 		return own ? Array.IndexOf(experts, board[b].text) : 0;
 	}
 
-	static bool Up(Play p) => Play.WaitFor(() => p.game.gamestate == maingame.gamestateplay && p.game.boardhelpers.ready
+	static bool Up(Play p) => Play.WaitFor(() => p.game.gamestate == maingame.gamestatequestion && p.game.boardhelpers.ready
 		&& Enumerable.Range(0, 3).All(i => p.game.helpersactive[i] == 0 || p.game.helpersstate[i] == 2));
 
 	static List<Shown> Panels() => Engine.Sprites.FindAll(s => s.text == "lifelinescreen").OrderBy(s => s.rect.x).ToList();
@@ -55,7 +55,7 @@ public class ExpertTests
 		Assert.DoesNotContain(p.game.correctanswerind, dim);
 		Play.ClickLabel(p.game.answerstr[dim[0]]);
 		Engine.Wait(1);
-		Assert.Equal(maingame.gamestateplay, p.game.gamestate);
+		Assert.Equal(maingame.gamestatequestion, p.game.gamestate);
 	}
 
 	[Theory]
@@ -115,7 +115,7 @@ public class ExpertTests
 		Assert.Equal(3, Panels().Count);
 		Assert.Empty(Dimmed(p));
 		p.Answer(true);
-		Assert.True(Play.WaitFor(() => p.game.gamestate != maingame.gamestateplay));
+		Assert.True(Play.WaitFor(() => p.game.gamestate != maingame.gamestatequestion));
 		Assert.Equal(p.game.correctanswerind, p.game.chosenanswerind);
 	}
 
@@ -150,12 +150,12 @@ public class ExpertTests
 		Assert.Equal(2, Panels().Count);
 		Play.Click(first);
 		Engine.Wait(1);
-		Assert.Equal(maingame.gamestateplay, p.game.gamestate);
+		Assert.Equal(maingame.gamestatequestion, p.game.gamestate);
 
 		p.Answer(true);
 		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateresult));
 		Engine.Click(960, 540);
-		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcat && p.game.boardplayarea.ready));
+		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcategory && p.game.boardplayarea.ready));
 		p.ChooseCategory(Play.Board().FindIndex(l => l.alpha == 1));
 		Assert.True(Up(p));
 		Assert.Equal(2, Panels().Count);

@@ -12,7 +12,7 @@ public class GameTests
 		p.ToMainMenu();
 		Play.ClickLabel("PLAY");
 		Assert.True(Play.WaitFor(() => Play.Sprite("button_category_edge_0") != null, 0.5f));
-		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcat && p.game.boardplayarea.ready));
+		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcategory && p.game.boardplayarea.ready));
 		Assert.NotNull(Play.Sprite("selectcategorybutton_lit"));
 		Assert.Equal(11, Play.Board().Count);
 		Assert.Equal("?????", Play.Board()[10].text);
@@ -32,11 +32,11 @@ public class GameTests
 		Assert.True(Play.WaitFor(() => Locked(p.game), 0.4f));
 		Assert.True(Play.WaitFor(() => Play.Sprite("answer_correct") != null, 1.5f));
 		Assert.NotNull(Play.Sprite("confetti2d(Clone)"));
-		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcat, 10));
+		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcategory, 10));
 		Assert.True(Play.Board()[0].alpha < 1);
 		Play.Click(Play.Board()[0]);
 		Engine.Wait(1);
-		Assert.Equal(maingame.gamestateselectcat, p.game.gamestate);
+		Assert.Equal(maingame.gamestateselectcategory, p.game.gamestate);
 
 		p.ChooseCategory(1);
 		p.Answer(false);
@@ -55,9 +55,9 @@ public class GameTests
 		Engine.Wait(1);
 		Assert.Null(Play.Texture("buzz_confirm"));
 		Play.Click(Play.Texture("buzz_panic"));
-		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateplay, 1));
+		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestatequestion, 1));
 		Engine.Wait(4);
-		Assert.Equal(maingame.gamestateplay, p.game.gamestate);
+		Assert.Equal(maingame.gamestatequestion, p.game.gamestate);
 		Assert.Equal(1, p.game.answersactive[p.game.correctanswerind]);
 
 		p.Restart();
@@ -87,10 +87,10 @@ public class GameTests
 		{
 			Play.Click(Play.Board()[10]);
 			Engine.Wait(0.5f);
-			Assert.Equal(maingame.gamestateselectcat, p.game.gamestate);
+			Assert.Equal(maingame.gamestateselectcategory, p.game.gamestate);
 			p.ChooseCategory(i);
 			p.Answer(true);
-			Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcat && p.game.boardplayarea.ready, 15));
+			Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcategory && p.game.boardplayarea.ready, 15));
 		}
 		Assert.Equal(p.game.categories[p.game.gamecategories[5, 0]], Play.Board()[10].text);
 		p.ChooseCategory(10);
@@ -155,7 +155,7 @@ public class GameTests
 		p.StartGame();
 		p.ChooseCategory(0);
 		p.Answer(true);
-		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcat && p.game.boardplayarea.ready, 15));
+		Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcategory && p.game.boardplayarea.ready, 15));
 		p.ChooseCategory(1);
 		p.Answer(false);
 		Assert.True(Play.WaitFor(() => Play.Shows("You answered 1 question correctly !"), 15));

@@ -59,7 +59,7 @@ public class MenuTests
 			}
 			Play.ClickLabel("PLAY");
 			Assert.Equal(on, Engine.Clips.Contains("button"));
-			Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcat && p.game.boardplayarea.ready));
+			Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcategory && p.game.boardplayarea.ready));
 			foreach (bool right in new[] { true, false })
 			{
 				p.ChooseCategory(right ? 0 : 1);
@@ -69,7 +69,7 @@ public class MenuTests
 				if (!right) continue;
 				Assert.True(Play.WaitFor(() => p.game.transitioncount > 4));
 				Engine.Click(960, 540);
-				Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcat && p.game.boardplayarea.ready));
+				Assert.True(Play.WaitFor(() => p.game.gamestate == maingame.gamestateselectcategory && p.game.boardplayarea.ready));
 			}
 		}
 	}

@@ -53,14 +53,14 @@ public sealed class Play : IDisposable
 	public void StartGame()
 	{
 		ClickLabel("PLAY");
-		Assert.True(WaitFor(() => game.gamestate == maingame.gamestateselectcat && game.boardplayarea.ready));
+		Assert.True(WaitFor(() => game.gamestate == maingame.gamestateselectcategory && game.boardplayarea.ready));
 	}
 
 	/// <summary>Chooses a category on the board, until its question stands with the experts up.</summary>
 	public void ChooseCategory(int index)
 	{
 		Click(Board()[index]);
-		Assert.True(WaitFor(() => game.gamestate == maingame.gamestateplay && game.helpersstate[0] != 1 && Shows(game.answerstr[0])));
+		Assert.True(WaitFor(() => game.gamestate == maingame.gamestatequestion && game.helpersstate[0] != 1 && Shows(game.answerstr[0])));
 	}
 
 	/// <summary>Clicks the right or a wrong answer.</summary>

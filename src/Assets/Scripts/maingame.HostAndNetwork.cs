@@ -522,7 +522,7 @@ void managehost()
 		animtimer2 -= Time.deltaTime;
 	int x;
 
-	if( gamestate == gamestateboardselectblank || gamestate == gamestateboardselectblank2 || gamestate == gamestateboardselectblank5 ||
+	if( gamestate == gamestatemainmenu || gamestate == gamestateselectcategory || gamestate == gamestatequestion ||
 		gamestate == gamestatefinalscore || gamestate == gamestatestore || gamestate == gamestatehelp ||
 		gamestate == 11 || gamestate == 13 || gamestate == 12 || gamestate == 10 )		// host in main menu != final score, store, help... use next set of intro anims
 	{
@@ -537,7 +537,7 @@ void managehost()
 			}
 		}
 	}
-	if( gamestate == gamestateboardselectblank || gamestate == gamestatefinalscore || gamestate == gamestatestore || gamestate == gamestatehelp ||
+	if( gamestate == gamestatemainmenu || gamestate == gamestatefinalscore || gamestate == gamestatestore || gamestate == gamestatehelp ||
 		gamestate == 13 || gamestate == 12 )		// host in main menu != final score, store, help... use next set of intro anims
 	{
 		if( animtimer2 <= 0 )		// new animation pattern
@@ -560,7 +560,7 @@ void managehost()
 			}
 		}
 	}
-	if( gamestate == gamestateboardselectblank2 && animtimer2 <= 0 )		// new animation pattern
+	if( gamestate == gamestateselectcategory && animtimer2 <= 0 )		// new animation pattern
 	{
 		x = UnityEngine.Random.Range(0,10000);
 		if( x < 35 )
@@ -579,7 +579,7 @@ void managehost()
 			return;
 		}
 	}
-	if( gamestate == gamestateboardselectblank5 && animtimer2 <= 0 )		// new animation pattern
+	if( gamestate == gamestatequestion && animtimer2 <= 0 )		// new animation pattern
 	{
 		x = UnityEngine.Random.Range(0,10000);
 		if( x < 35 )

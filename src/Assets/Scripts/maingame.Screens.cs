@@ -392,7 +392,7 @@ public partial class maingame : MonoBehaviour
 
 	void initremovehelpersboard()
 	{
-		gamestate=gamestatehelpersremoveboard;
+		gamestate=gamestatequestion;
 
 		boardhelpers.init(0,0,0,0,0-((float)textureboard2.height/1.5f*scale),0-((float)textureboard2.height*scale)-scafht);
 

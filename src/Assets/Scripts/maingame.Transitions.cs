@@ -351,7 +351,7 @@ void checktransitionstartlinks(int mx,int my)
 
       // skip transition
 
-      gamestate = gamestateselectcat;
+      gamestate = gamestateselectcategory;
 
       boardmainmenu.init(-10000,(-10000),0.0f,(-10000),0.0f,(-10000));
 
@@ -379,14 +379,14 @@ void checktransitioncatOUTlinks(int mx,int my)
         clearcatbuttons();
         clearbrains();
         clearmenubuttonHL();
-        gamestate = gamestatetransitionqIN;
+        gamestate = gamestatetransitionqin;
 
 
 
         inittransitionqIN();
         initnextquestion(nextquestionindex,0);
 
-        gamestate = gamestateplay;
+        gamestate = gamestatequestion;
 
 
         openhelpers();
@@ -577,7 +577,7 @@ void inittransitioncatOUT(int qind)
     nextquestionindex = qind;
     currentcatind = qind;
 
-    gamestate = gamestatetransitioncatOUT;
+    gamestate = gamestatetransitioncatout;
     transitionstate = 0;
     transitiontime = transitiontimecat;
     transitioncount = 0;
@@ -588,7 +588,7 @@ void inittransitioncatOUT(int qind)
 
 void inittransitionqIN()
 {
-    gamestate = gamestatetransitionqIN;
+    gamestate = gamestatetransitionqin;
     transitionstate = 0;
     transitiontime = transitiontimecat;
     transitioncount = 0;
@@ -635,7 +635,7 @@ int butind,butind2;
 			        clearcatbuttons();
 			        clearbrains();
 		            clearmenubuttonHL();
- 		            gamestate = gamestatetransitionqIN;
+ 		            gamestate = gamestatetransitionqin;
 
 
 		            inittransitionqIN();
@@ -814,7 +814,7 @@ float thex;
 	       {
 			transitioncount  = 6;
 
-		      gamestate = gamestateselectcat;
+		      gamestate = gamestateselectcategory;
         } // done
 	   }
 	}
@@ -963,7 +963,7 @@ int x,y;
 			         if (transitionstate == 1)
    					 {
 						transitioncount = 8;
-						gamestate = gamestateplay;
+						gamestate = gamestatequestion;
 						openhelpers();
      				}
 			   }
