@@ -390,14 +390,14 @@ void handlehostanimation()
 				{
 					animtextcount = 0.1f;
 					y = hosttalktextfull[hosttalktextpos];
-					if( y == gamestatestore2 )
-						y = gamestatetransitioncancel;
-					else if( y < 65 )
-						y = gamestatehelp;
-					else if( y > 90 )
-						y = gamestatehelp;
+					if( y == ' ' )
+						y = 27;
+					else if( y < 'A' )
+						y = 26;
+					else if( y > 'Z' )
+						y = 26;
 					else
-						y -= 65;	// convert to an index
+						y -= 'A';	// convert to an index
 					animheadbotpos = talkheadpos[y];
 					hosttalktextpos++;
 				}

@@ -13,7 +13,7 @@ public partial class maingame : MonoBehaviour
             texturelighton = (Texture2D)Resources.Load ("bulb_lit");
             Rect rect;
             Vector2 vector;
-            for (int i = 0; i < gamestatetransitionstart; i++) {
+            for (int i = 0; i < 20; i++) {
                 gobjLightsMMoff [i] = new GameObject ();
                 gobjLightsMMoff [i].name = "Light MM Off";
                 gobjLightsMMoff [i].AddComponent<SpriteRenderer> ();
@@ -38,7 +38,7 @@ public partial class maingame : MonoBehaviour
                 gobjLightsMMon [i].transform.localScale = new Vector3 (scale * 2, scale * 2, 0f);
                 gobjLightsMMon [i].SetActive (false);
             }
-            for (int i = 0; i < gamestatestore; i++) {
+            for (int i = 0; i < 24; i++) {
                 gobjLightsPAoff [i] = new GameObject ();
                 gobjLightsPAoff [i].name = "Light PA Off";
                 gobjLightsPAoff [i].AddComponent<SpriteRenderer> ();

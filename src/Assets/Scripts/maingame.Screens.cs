@@ -181,13 +181,13 @@ public partial class maingame : MonoBehaviour
 		for (int i=2; i>=0;i--)
 		{
 			convertscreentodisplayxy(doorlocs[i],0,1.0f);
-			gobjDoors[i].transform.position = new Vector3(convx, convy, gamestatetransitionstart-i);
+			gobjDoors[i].transform.position = new Vector3(convx, convy, 20-i);
 			gobjDoors[i].SetActive(true);
 		}
 		for (int i=3; i<6;i++)
 		{
 			convertscreentodisplayxy(doorlocs[i],0,1.0f);
-			gobjDoors[i].transform.position = new Vector3(convx, convy, gamestatetransitionstart+i);
+			gobjDoors[i].transform.position = new Vector3(convx, convy, 20+i);
 			gobjDoors[i].SetActive(true);
 		}
 		
@@ -257,13 +257,13 @@ public partial class maingame : MonoBehaviour
 		for (i=0; i<3;i++)
 		{
 			convertscreentodisplayxy(doorlocs[i],0,1.0f);
-			gobjDoors[i].transform.position = new Vector3(convx, convy, gamestatetransitionstart+i);
+			gobjDoors[i].transform.position = new Vector3(convx, convy, 20+i);
 
 		}
 		for (i=3; i<6;i++)
 		{
 			convertscreentodisplayxy(doorlocs[i],0,1.0f);
-			gobjDoors[i].transform.position = new Vector3(convx, convy, gamestatetransitionstart-i);
+			gobjDoors[i].transform.position = new Vector3(convx, convy, 20-i);
 		}
 		
 		if (doorlocs[0]<(doorlocsx[0]))
@@ -542,14 +542,14 @@ public partial class maingame : MonoBehaviour
 			}
 		}
 		convertscreentodisplayxy(boardmainmenu.xloc+scafwd,boardmainmenu.yloc,1.0f);
-		gobjBoards[0].transform.position = new Vector3(convx, convy, gamestatetransitionstart-20);
+		gobjBoards[0].transform.position = new Vector3(convx, convy, 0);
 		gobjBoards[0].SetActive(true);
 		convertscreentodisplayxy(boardmainmenu.xloc,boardmainmenu.yloc+(75*scale),1.0f);
-		gobjScaffold[2].transform.position = new Vector3(convx, convy, gamestatetransitionstart-18);
+		gobjScaffold[2].transform.position = new Vector3(convx, convy, 2);
 		gobjScaffold[2].SetActive(true);
 
 		convertscreentodisplayxy(boardmainmenu.xloc,boardmainmenu.yloc+((float)textureboard1.height)*scale-(75*scale)-((float)texturescaffold[2].height)*scale,1.0f);
-		gobjScaffold[3].transform.position = new Vector3(convx, convy, gamestatetransitionstart-18);
+		gobjScaffold[3].transform.position = new Vector3(convx, convy, 2);
 		gobjScaffold[3].SetActive(true);
 		
 		drawtext("Select Pack",boardmainmenu.xloc+(scafwd+(((float)textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale),basefontsize,true,Color.white);
@@ -621,14 +621,14 @@ public partial class maingame : MonoBehaviour
 		
 		handleMMlights();
 		convertscreentodisplayxy(boardmainmenu.xloc+scafwd,boardmainmenu.yloc,1.0f);
-		gobjBoards[0].transform.position = new Vector3(convx, convy, gamestatetransitionstart-20);
+		gobjBoards[0].transform.position = new Vector3(convx, convy, 0);
 		gobjBoards[0].SetActive(true);
 		convertscreentodisplayxy(boardmainmenu.xloc,boardmainmenu.yloc+(75*scale),1.0f);
-		gobjScaffold[2].transform.position = new Vector3(convx, convy, gamestatetransitionstart-18);
+		gobjScaffold[2].transform.position = new Vector3(convx, convy, 2);
 		gobjScaffold[2].SetActive(true);
 
 		convertscreentodisplayxy(boardmainmenu.xloc,boardmainmenu.yloc+((float)textureboard1.height)*scale-(75*scale)-((float)texturescaffold[2].height)*scale,1.0f);
-		gobjScaffold[3].transform.position = new Vector3(convx, convy, gamestatetransitionstart-18);
+		gobjScaffold[3].transform.position = new Vector3(convx, convy, 2);
 		gobjScaffold[3].SetActive(true);
 		
 		drawtext("Select Pack",boardmainmenu.xloc+(scafwd+(((float)textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale),basefontsize,true,Color.white);

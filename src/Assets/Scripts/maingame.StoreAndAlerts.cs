@@ -37,7 +37,7 @@ public partial class maingame : MonoBehaviour
 			lightpatternMMindex = (int)lightmmsequence[lightpatternMM,(lightpatternMMpos*2)];
 		}
 		
-		for(i = 0;i < gamestatetransitionstart;i++)
+		for(i = 0;i < 20;i++)
 		{
 			convertscreentodisplayxy(boardmainmenu.xloc + scafwd + lightsmmxlocs[i] * scale,
 															boardmainmenu.yloc + lightsmmylocs[i]*scale,1);
