@@ -37,7 +37,7 @@ void drawboardhighscores()
 	int start = 0;
 	if( hs.score[0] == 11 )
 		start = 1;				// first one filled
-	for( x = start;x < 25;x++ )
+	for( x = start;x < maxhs;x++ )
 	{
 		txt = ""+(x+1);
 
@@ -114,7 +114,7 @@ void drawboardcodeentry()
 	strinputcode3 = GUI.TextField(new Rect(xloc+fieldstep*2,yloc,160*scale,80*scale),strinputcode3,4);
 	strinputcode4 = GUI.TextField(new Rect(xloc+fieldstep*3,yloc,160*scale,80*scale),strinputcode4,4);
 	strinputcode5 = GUI.TextField(new Rect(xloc+fieldstep*4,yloc,160*scale,80*scale),strinputcode5,4);
-	GUI.skin.textField.fontSize = 13;
+	GUI.skin.textField.fontSize = defaultfontsize;
 
 	// buttons: submit where the store has Enter Code, cancel across from it
 	codecancelxloc = ((Texture)textureboard3).width*scale-((Texture)texturecode[0]).width*scale*1.5f;
@@ -125,7 +125,7 @@ void drawboardcodeentry()
 void checkhandledragwindow()
 {
 	deltay = lastmousey-mousey;
-	if( gamestate == 11 || gamestate == 12 || gamestate == gamestatestore || gamestate == gamestatehelp )		// scrollable boards / store / help
+	if( gamestate == gamestateselectdb || gamestate == gamestatehighscores || gamestate == gamestatestore || gamestate == gamestatehelp )		// scrollable boards / store / help
 	{
 		if( mousex < wndoblist.xMin || mousex > wndoblist.xMax || mousey < wndoblist.yMin || mousey > wndoblist.yMax )
 			return;
@@ -302,7 +302,7 @@ void getnexttagwwwdata()
 void inithostanimation(int pat,String txt1,String txt2,String txt3,String txt4,String txta,int tind,bool over)
 {
 
-	if( !over && animpattern != 0)				// don't try to override current position for another intro while in the middle of one
+	if( !over && animpattern != animpatternnone)				// don't try to override current position for another intro while in the middle of one
 		return; 
 	
 	animpattern = pat;
@@ -485,14 +485,14 @@ void handlehostanimation()
 		else
 			patitendone = false;
 		// switch back to default
-		if( patitendone && animpattern != 0 )
-			inithostanimation(0,"","","","","",1,true);
+		if( patitendone && animpattern != animpatternnone )
+			inithostanimation(animpatternnone,"","","","","",1,true);
 	}
 
 }
 void starthosttalkintro()
 {
-	inithostanimation(1,"Let's play","Are you Dumber Than...",categorydisplaynames[currentdatabase],"","Let's play Are you Dumber Than... ",0,true);
+	inithostanimation(animpatternintro,"Let's play","Are you Dumber Than...",categorydisplaynames[currentdatabase],"","Let's play Are you Dumber Than... ",0,true);
 }
 // host and advisor
 void inithost()
@@ -513,7 +513,7 @@ void clearhost()
 void managehost()
 {
 
-	if( animpattern != 0 )						// buys entrance on
+	if( animpattern != animpatternnone )						// buys entrance on
 		return;
 
 	if( animtimer > 0 )					// wait for new anim time
@@ -524,7 +524,7 @@ void managehost()
 
 	if( gamestate == gamestatemainmenu || gamestate == gamestateselectcategory || gamestate == gamestatequestion ||
 		gamestate == gamestatefinalscore || gamestate == gamestatestore || gamestate == gamestatehelp ||
-		gamestate == 11 || gamestate == 13 || gamestate == 12 || gamestate == 10 )		// host in main menu != final score, store, help... use next set of intro anims
+		gamestate == gamestateselectdb || gamestate == gamestateoptions || gamestate == gamestatehighscores || gamestate == gamestatehelpers )		// host in main menu != final score, store, help... use next set of intro anims
 	{
 		if( animtimer <= 0 )		// new animation pattern
 		{
@@ -538,7 +538,7 @@ void managehost()
 		}
 	}
 	if( gamestate == gamestatemainmenu || gamestate == gamestatefinalscore || gamestate == gamestatestore || gamestate == gamestatehelp ||
-		gamestate == 13 || gamestate == 12 )		// host in main menu != final score, store, help... use next set of intro anims
+		gamestate == gamestateoptions || gamestate == gamestatehighscores )		// host in main menu != final score, store, help... use next set of intro anims
 	{
 		if( animtimer2 <= 0 )		// new animation pattern
 		{
@@ -608,7 +608,7 @@ void loadnewcategory()
 	alreadyinitcategory = false;
 	loadcategoryimages();
 	gobjBG.SetActive(true);
-	gamestate = 11;
+	gamestate = gamestateselectdb;
 	animtimer = 10;
 	animtimer2 = 40;
 	savehs();

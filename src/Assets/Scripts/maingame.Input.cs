@@ -41,7 +41,7 @@ void handleinput()
 	mousex = 50000;
 	mousey = 50000;
 	handlejoystick();
-	if(inputtype == 0)
+	if(inputtype == inputtypemouse)
 	{
 			if (Input.GetMouseButton(0) && !Input.GetMouseButtonDown(0) && !mouselocked)
 			{
@@ -93,27 +93,27 @@ void handleinput()
 	int tmx = (int)mousex;
 	int tmy = (int)mousey;
 	mouseevent = false;
-	if (gamestate == 0)  // intro
+	if (gamestate == gamestateintro)  // intro
 	{
 		checkintrolinks(tmx,tmy);
 		return;
 	}
-	if (gamestate == 1) //splash
+	if (gamestate == gamestatesplash) //splash
 	{
 		checksplashlinks(tmx,tmy);
 		return;
 	}
-	if (gamestate == 2)  //opening
+	if (gamestate == gamestateopening)  //opening
 	{
 		checkopeninglinks(tmx,tmy);
 		return;
 	}
-	if (gamestate == 3) // mainmenu
+	if (gamestate == gamestatemainmenu) // mainmenu
 	{
 		checkmainmenulinks(tmx,tmy);
 		return;
 	}
-	if (gamestate == 12) // highscores
+	if (gamestate == gamestatehighscores) // highscores
 	{
 		checkhighscoreslinks(tmx,tmy);
 		return;
@@ -139,19 +139,19 @@ void handleinput()
 		return;
 	}
 	
-	if (gamestate == 11)// select db
+	if (gamestate == gamestateselectdb)// select db
 	{
 		checkselectdblinks(tmx,tmy);
 		return;
 	}
 	
-	if (gamestate == 13)// options
+	if (gamestate == gamestateoptions)// options
 	{
 		checkoptionslinks(tmx,tmy);
 		return;
 	}
 	
-	if (gamestate == 15) // transition to or from cat
+	if (gamestate == gamestatetransitioncatout) // transition to or from cat
 	{
 		checktransitioncatOUTlinks(tmx,tmy);
 		return;
@@ -166,17 +166,17 @@ void handleinput()
 		checkfinalscorelinks(tmx,tmy);
 		return;
 	}
-	if (gamestate == 16) // transition to or from q
+	if (gamestate == gamestatetransitionqin) // transition to or from q
 	{
 		checktransitionqINlinks(tmx,tmy);
 		return;
 	}
-	if (gamestate == 17) // transition to or from result
+	if (gamestate == gamestatetransitionresultin) // transition to or from result
 	{
 		checktransitionresultINlinks(tmx,tmy);
 		return;
 	}
-	if (gamestate == 4) // select category
+	if (gamestate == gamestateselectcategory) // select category
 	{
 		checkselectcategorylinks(tmx,tmy);
 		return;
@@ -192,17 +192,17 @@ void handleinput()
 		return;
 	}
 	
-	if (gamestate == 5) // question
+	if (gamestate == gamestatequestion) // question
 	{
 		checkquestionlinks(tmx,tmy);
 		return;
 	}
-	if (gamestate == 9) // result
+	if (gamestate == gamestateresult) // result
 	{
 		checkresultlinks(tmx,tmy);
 		return;
 	}
-	if (gamestate == 10) // helpers
+	if (gamestate == gamestatehelpers) // helpers
 	{
 		checkhelperslinks(tmx,tmy);
 		return;
@@ -240,8 +240,8 @@ void drawtext(string str, float x , float y, float fsize, bool center, Color clr
 	if (center)  GUI.Label(new Rect(x-size.x/2,y,size.x,size.y), content.text);
 	else         GUI.Label(new Rect(x,y,size.x,size.y), content.text);	
 	
-	GUI.skin.label.fontSize  =   13;//default
-	GUI.skin.box.fontSize  =   13;//default
+	GUI.skin.label.fontSize  =   defaultfontsize;
+	GUI.skin.box.fontSize  =   defaultfontsize;
 	GUI.skin.label.wordWrap = false;
 	GUI.skin.box.wordWrap = false; 
 	GUI.contentColor = Color.white;
@@ -258,8 +258,8 @@ void gettextsize(string str, float fsize)
 	
 	size = GUI.skin.GetStyle("Label").CalcSize(content);
 	
-	GUI.skin.label.fontSize  =   13;//default
-	GUI.skin.box.fontSize  =   13;//default
+	GUI.skin.label.fontSize  =   defaultfontsize;
+	GUI.skin.box.fontSize  =   defaultfontsize;
 	GUI.skin.label.wordWrap = false;
 	GUI.skin.box.wordWrap = false; 
 }
@@ -275,8 +275,8 @@ float gettextheight(string str, float fsize)
 	
 	size = GUI.skin.GetStyle("Label").CalcSize(content); //careful to take .y or .x
 	
-	GUI.skin.label.fontSize  =   13;//default
-	GUI.skin.box.fontSize  =   13;//default
+	GUI.skin.label.fontSize  =   defaultfontsize;
+	GUI.skin.box.fontSize  =   defaultfontsize;
 	GUI.skin.label.wordWrap = false;
 	GUI.skin.box.wordWrap = false; 
 	
@@ -287,15 +287,15 @@ void drawtextrightj(string str, float x , float y, float exsize, Color clr)
 {	
 	GUI.skin.label.wordWrap = false;
 	GUI.skin.box.wordWrap = false; 
-	GUI.skin.label.fontSize  =   (int)(13*scale);
-	GUI.skin.box.fontSize  =   (int)(13*scale);
+	GUI.skin.label.fontSize  =   (int)(defaultfontsize*scale);
+	GUI.skin.box.fontSize  =   (int)(defaultfontsize*scale);
 	GUI.contentColor = clr;
 	content.text = str;
 	size = GUI.skin.GetStyle("Label").CalcSize(content);
 	GUI.Label(new Rect(x-size.x,y,size.x,size.y), content.text);
 
-	GUI.skin.label.fontSize  =   13;//default
-	GUI.skin.box.fontSize  =   13;//default
+	GUI.skin.label.fontSize  =   defaultfontsize;
+	GUI.skin.box.fontSize  =   defaultfontsize;
 	GUI.skin.label.wordWrap = false;
 	GUI.skin.box.wordWrap = false; 
 	GUI.contentColor = Color.white;
@@ -318,8 +318,8 @@ void drawtextblock(string str, float x , float y, float fontsize, float xsize, b
 	if (center)  GUI.Label(new Rect(x-size.x/2,y,size.x,size.y), content.text);
 	else         GUI.Label(new Rect(x,y,size.x,size.y), content.text);
 	
-	GUI.skin.label.fontSize  =   13;//default
-	GUI.skin.box.fontSize  =   13;//default
+	GUI.skin.label.fontSize  =   defaultfontsize;
+	GUI.skin.box.fontSize  =   defaultfontsize;
 	GUI.skin.label.wordWrap = false;
 	GUI.skin.box.wordWrap = false;
 	GUI.contentColor = Color.white;
@@ -339,8 +339,8 @@ void gettextblocksize(string str, float fontsize, float xsize)
 	size.x = xsize;
 	size.y = GUI.skin.GetStyle("Label").CalcHeight(content,size.x);
 
-	GUI.skin.label.fontSize  =   13;//default
-	GUI.skin.box.fontSize  =   13;//default
+	GUI.skin.label.fontSize  =   defaultfontsize;
+	GUI.skin.box.fontSize  =   defaultfontsize;
 	GUI.skin.label.wordWrap = false;
 	GUI.skin.box.wordWrap = false;
 }
@@ -359,8 +359,8 @@ void checksplashlinks(int mx, int my)
 			fadealpha = 0.0f;
 			return;
 		}
-		playmusic(1,0.9f,false);
-		gamestate = 2;
+		playmusic(soundidintrotheme,0.9f,false);
+		gamestate = gamestateopening;
 		initopening();
 		return;
 	}
@@ -379,7 +379,7 @@ void checkopeninglinks(int mx, int my)
 		cleardoors();
 		
 		inithost();
-		gamestate = 3;
+		gamestate = gamestatemainmenu;
 		boardmainmenu.init(0-(int)(textureboard1.width*scale)-scafwd,64*scale,textureboard1.width/2f *scale,0,0,64 *scale);
 		initmainmenu();
 		return;
@@ -422,7 +422,7 @@ void checkmainmenulinks(int mx, int my)
 		{
 			if ((mx > boardmainmenu.xloc+xloc[0,x]-xsize[0,x]/2) && (mx < boardmainmenu.xloc+xloc[0,x]+xsize[0,x]/2) && (my > boardmainmenu.yloc+yloc[0,x]-ysize[0,x]/2) && (my < boardmainmenu.yloc+yloc[0,x]+ysize[0,x]/2))
 			{
-				playsound(12);
+				playsound(soundidbutton);
 				inittransitionmmbutton(x);
 				break;
 			}
@@ -439,7 +439,7 @@ void checkhighscoreslinks(int mx, int my)
 		mouseeventtype = 0;
 		if ((mx > boardplayarea.xloc + cancelxloc) && (mx < boardplayarea.xloc + cancelxloc + cancelxsize) && (my > boardplayarea.yloc + cancelyloc) && (my < boardplayarea.yloc + cancelyloc + cancelysize))
 		{
-			gamestate = 3;
+			gamestate = gamestatemainmenu;
 			initmainmenu();
 			boardmainmenu.init(0-(int)(textureboard1.width*scale)-scafwd,64*scale,textureboard1.width/2f *scale,0,0,64 *scale);
 			boardplayarea.init(paxpos*scale,0,0,paxpos*scale,0-(textureboard3.height/2f*scale),0-((textureboard3.height)*scale+scafht));
@@ -459,8 +459,8 @@ void checkstorelinks(int mx, int my)
 		mouseeventtype = 0;
 		if ((mx > boardplayarea.xloc + cancelxloc) && (mx < boardplayarea.xloc + cancelxloc + cancelxsize) && (my > boardplayarea.yloc + cancelyloc) && (my < boardplayarea.yloc + cancelyloc + cancelysize))
 		{
-			playsound(12);
-			gamestate = 3;
+			playsound(soundidbutton);
+			gamestate = gamestatemainmenu;
 			initmainmenu();
 			boardmainmenu.init(0-(int)(textureboard1.width*scale)-scafwd,64*scale,textureboard1.width/2f *scale,0,0,64 *scale);
 			boardplayarea.init(paxpos*scale,0,0,paxpos*scale,0-(textureboard3.height/2f*scale),0-((textureboard3.height)*scale+scafht));
@@ -468,7 +468,7 @@ void checkstorelinks(int mx, int my)
 		
 		if ((mx > boardplayarea.xloc + codeentryxloc) && (mx < boardplayarea.xloc + codeentryxloc + codeentryxsize) && (my > boardplayarea.yloc + codeentryyloc) && (my < boardplayarea.yloc + codeentryyloc + codeentryysize))
 		{
-			playsound(12);
+			playsound(soundidbutton);
 			gamestate = gamestatecodeentry;
 		}
 		
@@ -483,7 +483,7 @@ void checkstorelinks(int mx, int my)
 				if ((hs.OwnedDB & storedatabaseidvalue[(int)storeindex]) != storedatabaseidvalue[(int)storeindex])
 				{
 					//Don't own it yet, so allow purchase
-					playsound(12);
+					playsound(soundidbutton);
 					databasepurchaseindex = (int)storeindex;
 					gamestate = gamestatestore2; //purchase screen
 					return;
@@ -491,7 +491,7 @@ void checkstorelinks(int mx, int my)
 				else
 				{
 					//already own it, don't allow purchase
-					playsound(16);
+					playsound(soundidbuzzer);
 					return;
 				}
 				
@@ -509,14 +509,14 @@ void  checkcodeentrylinks(int mx, int my)
 		mouseeventtype = 0;
 		if ((mx > boardplayarea.xloc + codecancelxloc) && (mx < boardplayarea.xloc + codecancelxloc + codecancelxsize) && (my > boardplayarea.yloc + codecancelyloc) && (my < boardplayarea.yloc + codecancelyloc + codecancelysize))
 		{
-			playsound(12);
+			playsound(soundidbutton);
 			gamestate = gamestatestore;
 		}
 		
 		if ((mx > boardplayarea.xloc + codeentryxloc) && (mx < boardplayarea.xloc + codeentryxloc + codeentryxsize) && (my > boardplayarea.yloc + codeentryyloc) && (my < boardplayarea.yloc + codeentryyloc + codeentryysize))
 		{
-			playsound(12);
-			gamestate = 3;
+			playsound(soundidbutton);
+			gamestate = gamestatemainmenu;
 			checkcodeOK();
 			
 			initmainmenu();
@@ -534,13 +534,13 @@ void  checkstore2links(int mx, int my)
 		mouseeventtype = 0;
 		if ((mx > boardplayarea.xloc + storecancelxloc) && (mx < boardplayarea.xloc + storecancelxloc + storecancelxsize) && (my > boardplayarea.yloc + storecancelyloc) && (my < boardplayarea.yloc + storecancelyloc + storecancelysize))
 		{
-			playsound(16);
+			playsound(soundidbuzzer);
 			gamestate = gamestatestore;
 		}
 		
 		if ((mx > boardplayarea.xloc + storebuynowxloc) && (mx < boardplayarea.xloc + storebuynowxloc + storebuynowxsize) && (my > boardplayarea.yloc + storebuynowyloc) && (my < boardplayarea.yloc + storebuynowyloc + storebuynowysize))
 		{
-			playsound(12);
+			playsound(soundidbutton);
 			gamestate = gamestatestore;
 			buyIAPANDROID(storedatabaseid[databasepurchaseindex]);
 			
@@ -558,7 +558,7 @@ void checkhelplinks(int mx, int my)
 		mouseeventtype = 0;
 		if ((mx > boardplayarea.xloc + cancelxloc) && (mx < boardplayarea.xloc + cancelxloc + cancelxsize) && (my > boardplayarea.yloc + cancelyloc) && (my < boardplayarea.yloc + cancelyloc + cancelysize))
 		{
-			gamestate = 3;
+			gamestate = gamestatemainmenu;
 			initmainmenu();
 			boardmainmenu.init(0-(int)(textureboard1.width*scale)-scafwd,64*scale,textureboard1.width/2f *scale,0,0,64 *scale);
 			boardplayarea.init(paxpos*scale,0,0,paxpos*scale,0-(textureboard3.height/2f*scale),0-((textureboard3.height)*scale+scafht));
@@ -581,7 +581,7 @@ void checkselectcategorylinks(int mx, int my)
 		{
 			if ((mx > boardplayarea.xloc+xloc[1,x]-xsize[1,x]/2) && (mx < boardplayarea.xloc+xloc[1,x]+xsize[1,x]/2) && (my > boardplayarea.yloc+yloc[1,x]-ysize[1,x]/2) && (my < boardplayarea.yloc+yloc[1,x]+ysize[1,x]/2) && (questionsactive[x] == 1)) //question btns
 			{
-				playsound(12);
+				playsound(soundidbutton);
 				if (x == 10)
 				{
 					if (currentprogress == 10)
@@ -612,7 +612,7 @@ void checkquestionlinks(int mx, int my)
 		{
 			if ((mx > boardplayarea.xloc+xloc[2,x]-xsize[2,x]/2) && (mx < boardplayarea.xloc+xloc[2,x]+xsize[2,x]/2) && (my > boardplayarea.yloc+yloc[2,x]-ysize[2,x]/2) && (my < boardplayarea.yloc+yloc[2,x]+ysize[2,x]/2) && (answersactive[x] == 1)) //question btns
 			{
-				playsound(12);
+				playsound(soundidbutton);
 				inittransitionresult(x);
 				break;
 			}		
@@ -623,7 +623,7 @@ void checkquestionlinks(int mx, int my)
 		{
 			if (helpersactive[x] == 1) if ((mx > boardplayarea.xloc+helpersxloc[x]) && (mx < boardplayarea.xloc+helpersxloc[x]+helpersxsize[x]) && (my > boardplayarea.yloc+texturehelper[x].height*scale-helpersypos[x]) && (my < boardplayarea.yloc+texturehelper[x].height*scale-helpersypos[x]+helpersysize[x])) //question btns
 			{
-				playsound(12);
+				playsound(soundidbutton);
 				inithelpersboard(x);
 				break;
 			}		
@@ -804,14 +804,14 @@ void handlemusic()
 		{
 			if (nextmusicid == 0)
 			{
-				if (gamestate == 3)
+				if (gamestate == gamestatemainmenu)
 				{
 					//main menu music here
-					playmusic(9,0.15f,true);
+					playmusic(soundidmenulooping,0.15f,true);
 				}
 				if (gamestate == gamestatefinalscore && currentprogress == 11)
 				{
-					playmusic(14,0.9f,true);
+					playmusic(soundidwinner,0.9f,true);
 				}
 			}
 		}

@@ -53,10 +53,10 @@ public partial class maingame : MonoBehaviour {
 			clearmenubutton();
 			clearmenubuttonHL();
 			int ind = mmbuttonindex;
-			if (action[0,ind]==1) {
+			if (action[0,ind]==actionmainmenuplay) {
 				initstartgame();
 			}
-			else if (action[0,ind]==3) {
+			else if (action[0,ind]==actionmainmenucategories) {
 				if (hs.OwnedDB==0) {
 					initnocategoriesalert();
 				}
@@ -65,7 +65,7 @@ public partial class maingame : MonoBehaviour {
 					initselectdb();
 				}
 			}
-			else if (action[0,ind]==5) {				
+			else if (action[0,ind]==actionmainmenustore) {
 				if (IAPactive) {
 						querygoogleplaystore();
 						inittransitionstore();
@@ -75,21 +75,21 @@ public partial class maingame : MonoBehaviour {
 					initgoogleplayalert();
 				}
 			}
-			else if (action[0,ind]==6) {
-				gamestate = 13;
+			else if (action[0,ind]==actionmainmenuoptions) {
+				gamestate = gamestateoptions;
 				initoptionsmenu();
 			}
-			else if (action[0,ind]==2) { //High Scores
+			else if (action[0,ind]==actionmainmenuhighscores) { //High Scores
 				inittransitionhighscore();
 			}
-			else if (action[0,ind]==4) { //Help
+			else if (action[0,ind]==actionmainmenuhelp) { //Help
 				inittransitionhelp();
 			}
-			else if (action[0,ind]==7) { //Quit
+			else if (action[0,ind]==actionmainmenuexit) { //Quit
 				Application.Quit();
 			}
 			else {
-				gamestate = 3;
+				gamestate = gamestatemainmenu;
 			}
 		}
 	}
@@ -149,21 +149,21 @@ public partial class maingame : MonoBehaviour {
 		yloc[0,menuentries[0]] = offsety+(float)(texturebuttonmenu[0].height+16)*scale*menuentries[0];
 		xsize[0,menuentries[0]] = (float)texturebuttonmenu[0].width*scale;
 		ysize[0,menuentries[0]] = (float)texturebuttonmenu[0].height*scale;
-		action[0,menuentries[0]] = 1;
+		action[0,menuentries[0]] = actionoptionssound;
 		text[0,menuentries[0]] = "SOUND";
 		menuentries[0]++;
 		xloc[0,menuentries[0]] = (float)textureboard1.width*scale/2+(float)texturebuttoncheckbox[0].width*scale/2;
 		yloc[0,menuentries[0]] = offsety+(float)(texturebuttonmenu[0].height+16)*scale*menuentries[0];
 		xsize[0,menuentries[0]] = (float)texturebuttonmenu[0].width*scale;
 		ysize[0,menuentries[0]] = (float)texturebuttonmenu[0].height*scale;
-		action[0,menuentries[0]] = 2;
+		action[0,menuentries[0]] = actionoptionsmusic;
 		text[0,menuentries[0]] = "MUSIC";
 		menuentries[0]++;
 		xloc[0,menuentries[0]] = (float)textureboard1.width*scale/2+(float)texturebuttoncheckbox[0].width*scale/2;
 		yloc[0,menuentries[0]] = offsety+(float)(texturebuttonmenu[0].height+16)*scale*menuentries[0];
 		xsize[0,menuentries[0]] = (float)texturebuttonmenu[0].width*scale;
 		ysize[0,menuentries[0]] = (float)texturebuttonmenu[0].height*scale;
-		action[0,menuentries[0]] = 3;
+		action[0,menuentries[0]] = actionoptionsconfirm;
 		text[0,menuentries[0]] = "CONFIRM ANSWERS";
 		menuentries[0]++;
 		cancelxloc = (float)textureboard1.width*scale/2-(float)texturecancel[cancelbuttonstate].width*scale/2+scafwd;
@@ -297,7 +297,7 @@ public partial class maingame : MonoBehaviour {
             }
 		}
         if (helperflag==false) {
-            for (int i = 0;i<3;i++) {
+            for (int i = 0;i<totallifelines;i++) {
                 tempxoff = boardhelpers.xloc+lifelinesxloc[i]-lifelinesxsize[i]/2;
                 tempyoff = boardhelpers.yloc+lifelinesyloc[i]-lifelinesysize[i]/2;
                 if (lifelinesactive[i]==1) {
@@ -429,7 +429,7 @@ public partial class maingame : MonoBehaviour {
     }
     private void inithelpersboard(int curhelp) {
         closehelpers();
-        gamestate = 10;
+        gamestate = gamestatehelpers;
         helperflag = false;
         cancelxloc = textureboard2.width*scale-texturecancel[cancelbuttonstate].width*scale-texturecancel[cancelbuttonstate].width*scale;
         cancelyloc = textureboard2.height*scale-texturecancel[cancelbuttonstate].height*scale-texturecancel[cancelbuttonstate].height*scale;
@@ -438,7 +438,7 @@ public partial class maingame : MonoBehaviour {
         currenthelper = curhelp;
         lifelinefeedback = string.Empty;
         boardhelpers.init(0,-(int)(textureboard2.height*scale),0,0,textureboard2.height/2f*scale,0);
-        for (int i=0;i<3;i++) {
+        for (int i=0;i<totallifelines;i++) {
             lifelinesxloc[i] = ((float)textureboard2.width*scale)/5*(i+1);
             lifelinesxsize[i] = texturelifelineicon[0].width*scale;
             lifelinesyloc[i] = lifelineyoff*scale;

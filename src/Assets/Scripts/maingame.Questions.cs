@@ -22,7 +22,7 @@ public partial class maingame : MonoBehaviour {
         yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
         xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
         ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
-        action[0, menuentries[0]] = 1;
+        action[0, menuentries[0]] = actionmainmenuplay;
         text[0, menuentries[0]] = "PLAY";
         menuentries[0]++;
 
@@ -30,7 +30,7 @@ public partial class maingame : MonoBehaviour {
         yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
         xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
         ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
-        action[0, menuentries[0]] = 3;//goto packs
+        action[0, menuentries[0]] = actionmainmenucategories;//goto packs
         text[0, menuentries[0]] = "PACKS";
         menuentries[0]++;
 
@@ -38,7 +38,7 @@ public partial class maingame : MonoBehaviour {
         yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
         xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
         ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
-        action[0, menuentries[0]] = 5;//goto store
+        action[0, menuentries[0]] = actionmainmenustore;//goto store
         text[0, menuentries[0]] = "STORE";
         menuentries[0]++;
 
@@ -46,7 +46,7 @@ public partial class maingame : MonoBehaviour {
         yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
         xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
         ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
-        action[0, menuentries[0]] = 2; // goto player
+        action[0, menuentries[0]] = actionmainmenuhighscores; // goto player
         text[0, menuentries[0]] = "BRAINIACS";
         menuentries[0]++;
 
@@ -54,7 +54,7 @@ public partial class maingame : MonoBehaviour {
         yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
         xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
         ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
-        action[0, menuentries[0]] = 6; // goto options
+        action[0, menuentries[0]] = actionmainmenuoptions; // goto options
         text[0, menuentries[0]] = "OPTIONS";
         menuentries[0]++;
 
@@ -62,7 +62,7 @@ public partial class maingame : MonoBehaviour {
         yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
         xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
         ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
-        action[0, menuentries[0]] = 4; // goto help
+        action[0, menuentries[0]] = actionmainmenuhelp; // goto help
         text[0, menuentries[0]] = "HELP";
         menuentries[0]++;
 
@@ -71,14 +71,14 @@ public partial class maingame : MonoBehaviour {
             yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
             xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
             ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
-            action[0, menuentries[0]] = 7;
+            action[0, menuentries[0]] = actionmainmenuexit;
             text[0, menuentries[0]] = "EXIT";
             menuentries[0]++;
         }
     }
 
     private void initcategoriesmenu() {
-        playmusic(10, 0.35f, true);
+        playmusic(soundidselectcategory, 0.35f, true);
         resethosttimers();
         currentcatind = -1;
         int i;
@@ -201,8 +201,8 @@ public partial class maingame : MonoBehaviour {
     private void processquestions() {
         questioncount++;
         int i;
-        for (i = 0; i < 16; i++) {
-            for (int j = 0; j < 8; j++) {
+        for (i = 0; i < maxcategories; i++) {
+            for (int j = 0; j < maxlevels; j++) {
                 questioncounts[i, j] = 0;
             }
         }
@@ -371,7 +371,7 @@ public partial class maingame : MonoBehaviour {
     }
 
     private void inittransitionhelp() {
-        gamestate = 25;
+        gamestate = gamestatetransitionhelp;
         boardmainmenu.init(0, 64 * scale, 0 - ((float)textureboard1.width) / 1.5f * scale, 0 - ((int)((float)textureboard1.width * scale)) - 64 * scale - scafwd, 0, 64 * scale);
         boardplayarea.init(paxpos * scale, 0 - ((float)(textureboard3.height) * scale + scafht), 0, paxpos * scale, ((float)textureboard3.height) / 2 * scale, 0);
     }
@@ -438,7 +438,7 @@ public partial class maingame : MonoBehaviour {
             text[2, menuentries[2]] = answerstr[i];
             menuentries[2]++;
         }
-        playmusic(11, 0.35f, true);
+        playmusic(soundidanswerquestion, 0.35f, true);
     }
 
     private void drawselectcategoryUI() {

@@ -48,16 +48,16 @@ public partial class maingame : MonoBehaviour{
 			correctwrong=0;
 		}
 		initlightpatternPArnd();
-		gamestate=9;
+		gamestate=gamestateresult;
 		transitionstate=0;
 		transitiontime=0.01f;
 		transitioncount=0;
 		transitiontime2=timeresult2;
 		transitioncount2=0;
 		if(correctwrong==1){
-			playsound(2+((currentprogress-1)/2));
+			playsound(soundidselect1+((currentprogress-1)/2));
 		}else{
-			playsound(13);
+			playsound(soundidwrong);
 		}
 		clearhost();
 	}
@@ -74,9 +74,9 @@ public partial class maingame : MonoBehaviour{
 		transitioncount2=0;
 		selectedanswer = ch;
 		if(ch==correctanswerind){
-			gamestate=17;
+			gamestate=gamestatetransitionresultin;
 		} else {
-			gamestate=17;
+			gamestate=gamestatetransitionresultin;
 		}
 		initlightpatternPA(1);
 		
@@ -98,7 +98,7 @@ public partial class maingame : MonoBehaviour{
 			text1="Is that a guess?";
 			text2="";
 		}
-		inithostanimation(4,text1,text2,"","",text1+text2,0,true);
+		inithostanimation(animpatternlookcard,text1,text2,"","",text1+text2,0,true);
 		
 		if(hs.confirmflag){
 			confirmxloc=Screen.width/2-textureconfirm[0].width*scale-textureconfirm[0].width*scale/4;
@@ -139,7 +139,7 @@ public partial class maingame : MonoBehaviour{
 	void drawboardtransitionresultIN(){
 		handlePAlights();
 		
-		if(gamestate==17){
+		if(gamestate==gamestatetransitionresultin){
 			transitiontime2-=Time.deltaTime;
 			if(transitiontime2<=0){
 				transitiontime2=transitiontimeresult2;
@@ -164,7 +164,7 @@ public partial class maingame : MonoBehaviour{
 		}else if(gamestate==gamestatetransitioncancel){
 			transitiontime-=Time.deltaTime;
 			if(transitiontime<=0){
-				gamestate=5;
+				gamestate=gamestatequestion;
 			}
 		}else if(gamestate==gamestatetransitionconfirm){
 			transitiontime-=Time.deltaTime;
@@ -426,7 +426,7 @@ public partial class maingame : MonoBehaviour{
 		finalpopsind=8;
 		finalpopsindmax=1+finalpass;
 		if(finalpass==6){
-			playmusic(14,0.9f,true);
+			playmusic(soundidwinner,0.9f,true);
 			ecx=boardplayarea.xloc+75*scale+((texturescaffold[0].width)*scale/2);
 			ecy=boardplayarea.yloc+scafht+10*scale;
 			createeffect(0,"confetti3d",ecx,ecy,19);

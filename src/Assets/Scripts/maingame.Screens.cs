@@ -717,13 +717,13 @@ public partial class maingame : MonoBehaviour
 						transitiontime2 = transitiontimecat2;
 						transitioncount2 = 0;
 						transitionstate = 0;
-						playsound(12);
+						playsound(soundidbutton);
 						selecteddatabase=(int)my;
 
 					}
 					else
 					{
-						playsound(16);
+						playsound(soundidbuzzer);
 					}
 				}
 				return;
@@ -732,7 +732,7 @@ public partial class maingame : MonoBehaviour
 
 			if ((mx>boardmainmenu.xloc+cancelxloc) && (mx<boardmainmenu.xloc+cancelxloc+cancelxsize) && (my>boardmainmenu.yloc+cancelyloc) && (my<boardmainmenu.yloc+cancelyloc+cancelysize) )			
 			{
-				playsound(12);
+				playsound(soundidbutton);
 				gamestate=gamestatemainmenu;
 				initmainmenu();
 			}

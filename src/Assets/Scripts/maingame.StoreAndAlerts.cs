@@ -188,7 +188,7 @@ public partial class maingame : MonoBehaviour
 			strinputname = GUI.TextField(new Rect(textureboard3.width*scale/2 - (360/2)*scale, boardplayarea.yloc + scafht + 600*scale, 400*scale, 80*scale), 
 				strinputname,
 					12);
-			GUI.skin.textField.fontSize = 13;  
+			GUI.skin.textField.fontSize = defaultfontsize;
 		}
 
 		
@@ -233,7 +233,7 @@ public partial class maingame : MonoBehaviour
 		
 		height = texturebubble.height - 45;
 		height *= scale * 1.5f;
-		if((hostlit == false) || (gamestate == 11) || (gamestate == gamestateselectdbload))
+		if((hostlit == false) || (gamestate == gamestateselectdb) || (gamestate == gamestateselectdbload))
 		{
 			gobjSpotlight.SetActive(false);
 			GUI.color = new Color(0.05f,0.05f,0.05f,1);
@@ -356,7 +356,7 @@ public partial class maingame : MonoBehaviour
 	
 	private void initpingstorealert()
 	{
-		gamestate = 3;
+		gamestate = gamestatemainmenu;
 		
 		alertflag = true;
 		alerttitle = "Network Problem";
@@ -379,7 +379,7 @@ public partial class maingame : MonoBehaviour
 	
 	private void initgoogleplayalert()
 	{
-		gamestate = 3;
+		gamestate = gamestatemainmenu;
 		
 		alertflag = true;
 		alerttitle = "Google Play";
@@ -388,7 +388,7 @@ public partial class maingame : MonoBehaviour
 	
 	private void initiOSalert()
 	{
-		gamestate = 3;
+		gamestate = gamestatemainmenu;
 		
 		alertflag = true;
 		alerttitle = "App Store";
@@ -405,7 +405,7 @@ public partial class maingame : MonoBehaviour
 	
 	private void initnocategoriesalert()
 	{
-		gamestate = 3;
+		gamestate = gamestatemainmenu;
 		
 		alertflag = true;
 		alerttitle = "Question Packs";
@@ -414,7 +414,7 @@ public partial class maingame : MonoBehaviour
 	
 	private void initnostoreyetalert()
 	{
-		gamestate = 3;
+		gamestate = gamestatemainmenu;
 		
 		alertflag = true;
 		alerttitle = "Coming Soon";

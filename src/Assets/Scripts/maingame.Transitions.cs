@@ -134,12 +134,12 @@ private bool checkhighscore()
      
      if (currentprogress == 0) return false;
 
-   	for (x=0;x<25;x++)
+   	for (x=0;x<maxhs;x++)
    	{
 		if (currentprogress >= hs.score[x]) break;
    	}
 
-   	if (x == 25)
+   	if (x == maxhs)
    	{
    	    return false;
    	}
@@ -233,22 +233,22 @@ void checkoptionslinks(int mx, int my)
          {
             if ((my>(boardmainmenu.yloc+yloc[0,x]-ysize[0,x]/2)) && (my<(boardmainmenu.yloc+yloc[0,x]+ysize[0,x]/2)))
             {
-               if (action[0,x] == 1)
+               if (action[0,x] == actionoptionssound)
                {
                  hs.soundflag = !hs.soundflag;
                }
-               if (action[0,x] == 2)
+               if (action[0,x] == actionoptionsmusic)
                {
                  hs.musicflag = !hs.musicflag;
-                 nextmusicid = 9;
+                 nextmusicid = soundidmenulooping;
                  maxvolume = 0.15f;
                  lastmusicid = 0;
                }
-               if (action[0,x] == 3)
+               if (action[0,x] == actionoptionsconfirm)
                {
                  hs.confirmflag = !hs.confirmflag;
                }
-               playsound(12);
+               playsound(soundidbutton);
                savehs();
                break;
             }
@@ -266,7 +266,7 @@ void checkoptionslinks(int mx, int my)
             gamestate = gamestatemainmenu;
             initmainmenu();
 
-            playsound(12);
+            playsound(soundidbutton);
           }
       }
 
@@ -300,7 +300,7 @@ if ((mouseeventtype == mouseeventtypefire1up) || (mouseeventtype == mouseeventty
       {
           if ((my > confirmyloc) && (my < (confirmyloc + textureconfirm[0].height*scale)) )
           {
-             playsound(15);
+             playsound(soundidconfirm);
              gamestate = gamestatetransitionconfirm;
              transitiontime = transitiontimeconfirm;
           }
@@ -309,7 +309,7 @@ if ((mouseeventtype == mouseeventtypefire1up) || (mouseeventtype == mouseeventty
        {
           if ((my > panicyloc) && (my < (panicyloc + texturepanic[0].height*scale)) )
           {
-            playsound(16);
+            playsound(soundidbuzzer);
             gamestate = gamestatetransitioncancel;
             transitiontime = transitiontimecancel;
             clearanswerbuttonHL();
@@ -325,7 +325,7 @@ if ((mouseeventtype == mouseeventtypefire1up) || (mouseeventtype == mouseeventty
        {
           if ((my > panicyloc) && (my < (panicyloc + texturepanic[0].height*scale)) )
           {
-             playsound(16);
+             playsound(soundidbuzzer);
               gamestate = gamestatetransitioncancel;
               transitiontime = transitiontimecancel;
               clearanswerbuttonHL();
@@ -437,7 +437,7 @@ void checkfinalscorelinks(int mx,int my)
 
             boardplayarea.init(paxpos*scale,0.0f,0.0f,paxpos*scale,(float)(-textureboard3.height/2.0f*scale),(float)(-((textureboard3.height*scale)+scafht)));
 
-            playmusic(9,0.15f,true);
+            playmusic(soundidmenulooping,0.15f,true);
 
 
           }
@@ -555,7 +555,7 @@ void clearhelperheads()
 
   if (gobjHelperLight != null) gobjHelperLight.SetActive(false);
 
-  for (x = 0; x < 10; x++)
+  for (x = 0; x < totalhelpers; x++)
   {
     if (gobjHelperHead[x] != null) gobjHelperHead[x].SetActive(false);
   }

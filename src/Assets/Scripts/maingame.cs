@@ -99,7 +99,7 @@ public partial class maingame : MonoBehaviour
 
 	public void initsplash()
 	{
-		gamestate = 1;
+		gamestate = gamestatesplash;
 		float num = doorlocs[0] = 0f + (Screen.width - texturedoors[0].width * hscale * 6f) / 2f;
 		float num2 = texturedoors[0].width * hscale;
 		doorlocs[1] = num + num2 * 1f;
@@ -118,12 +118,12 @@ public partial class maingame : MonoBehaviour
 
 	public void initopening()
 	{
-		gamestate = 2;
+		gamestate = gamestateopening;
 	}
 
 	public void initintro()
 	{
-		gamestate = 0;
+		gamestate = gamestateintro;
 	}
 
 	public void init()
@@ -186,36 +186,36 @@ public partial class maingame : MonoBehaviour
 		animarmrightcount = 0f;
 		animtextindex = 0;
 		animtextcount = 0f;
-		inithostanimation(0, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, 1, true);
+		inithostanimation(animpatternnone, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, 1, true);
 		initIAPprimeANDROID();
 	}
 	
 	private void handlegamestate()
 	{
-		if (gamestate == 1)
+		if (gamestate == gamestatesplash)
 		{
 		}
 	}
  
 	private void drawgamestate()
 	{
-		if (gamestate == 0)
+		if (gamestate == gamestateintro)
 		{
 			drawintro();
 		}
-		else if (gamestate == 1)
+		else if (gamestate == gamestatesplash)
 		{
 			drawsplash();
 		}
-		else if (gamestate == 2)
+		else if (gamestate == gamestateopening)
 		{
 			drawopening();
 		}
-		else if (gamestate == 8)
+		else if (gamestate == gamestatepause)
 		{
 			drawpause();
 		}
-		else if (gamestate == 10)
+		else if (gamestate == gamestatehelpers)
 		{
 			drawhelpers();
 		}
@@ -227,7 +227,7 @@ public partial class maingame : MonoBehaviour
 		{
 			gettextsize("TEST", basefontsize);
 			textysize = size.y;
-			if (!"ANDROID".Equals("WEB") && !"ANDROID".Equals("FB") && !"ANDROID".Equals("KONG"))
+			if (!UnitySource.Equals("WEB") && !UnitySource.Equals("FB") && !UnitySource.Equals("KONG"))
 			{
 				textysize *= 0.75f;
 			}
@@ -239,22 +239,22 @@ public partial class maingame : MonoBehaviour
 		}
 
 		checkbuttonsflag = false;
-		if (gamestate == 0)
+		if (gamestate == gamestateintro)
 		{
 			drawintroUI();
 		}
 
-		if (gamestate == 1)
+		if (gamestate == gamestatesplash)
 		{
 			drawsplashUI();
 		}
 
-		if (gamestate == 2)
+		if (gamestate == gamestateopening)
 		{
 			drawopeningUI();
 		}
 
-		if (gamestate == 3)
+		if (gamestate == gamestatemainmenu)
 		{
 			drawmainmenuUI();
 		}
@@ -264,7 +264,7 @@ public partial class maingame : MonoBehaviour
 			drawmainmenuUI();
 		}
 
-		if (gamestate == 12)
+		if (gamestate == gamestatehighscores)
 		{
 			drawhighscoresUI();
 		}
@@ -289,17 +289,17 @@ public partial class maingame : MonoBehaviour
 			drawselectdbloadUI();
 		}
 
-		if (gamestate == 11)
+		if (gamestate == gamestateselectdb)
 		{
 			drawselectdbUI();
 		}
 
-		if (gamestate == 13)
+		if (gamestate == gamestateoptions)
 		{
 			drawoptionsUI();
 			return;
 		}
-		else if (gamestate == 15)
+		else if (gamestate == gamestatetransitioncatout)
 		{
 			drawtransitioncatOUTUI();
 			return;
@@ -314,12 +314,12 @@ public partial class maingame : MonoBehaviour
 			drawfinalscoreUI();
 			return;
 		}
-		else if (gamestate == 16)
+		else if (gamestate == gamestatetransitionqin)
 		{
 			drawtransitionqINUI();
 			return;
 		}
-		else if (gamestate == 17)
+		else if (gamestate == gamestatetransitionresultin)
 		{
 			drawtransitionresultINUI();
 			return;
@@ -336,7 +336,7 @@ public partial class maingame : MonoBehaviour
 		}
 		else
 		{
-			if (gamestate == 4)
+			if (gamestate == gamestateselectcategory)
 			{
 				drawselectcategoryUI();
 			}
@@ -360,7 +360,7 @@ public partial class maingame : MonoBehaviour
 				drawtransitionstoreUI();
 				return;
 			}
-			else if (gamestate == 25)
+			else if (gamestate == gamestatetransitionhelp)
 			{
 				drawtransitionhelpUI();
 				return;
@@ -372,22 +372,22 @@ public partial class maingame : MonoBehaviour
 			}
 			else
 			{
-				if (gamestate == 5)
+				if (gamestate == gamestatequestion)
 				{
 					drawquestionUI();
 				}
 
-				if (gamestate == 8)
+				if (gamestate == gamestatepause)
 				{
 					drawpauseUI();
 				}
 
-				if (gamestate == 9)
+				if (gamestate == gamestateresult)
 				{
 					drawresultUI();
 				}
 
-				if (gamestate == 10)
+				if (gamestate == gamestatehelpers)
 				{
 					drawhelpersUI();
 				}
