@@ -12,7 +12,7 @@ void drawboardhighscores()
 	drawboardplayareablank();
 
 	// header
-	GUI.DrawTexture( new Rect(boardplayarea.xloc+((Texture)textureboard3).width*scale/2-((Texture)texturetopscores[1]).width*scale/2,boardplayarea.yloc+scafht+65*scale,((Texture)texturetopscores[1]).width*scale,((Texture)texturetopscores[1]).height*scale),texturetopscores[1],ScaleMode.ScaleToFit,true,0 );			// low to hi
+	GUI.DrawTexture( new Rect(boardplayarea.xloc+textureboard3.width*scale/2-texturetopscores[1].width*scale/2,boardplayarea.yloc+scafht+65*scale,texturetopscores[1].width*scale,texturetopscores[1].height*scale),texturetopscores[1],ScaleMode.ScaleToFit,true,0 );			// low to hi
 
 	// buttons
 	GUI.DrawTexture( new Rect(boardplayarea.xloc+cancelxloc,boardplayarea.yloc+cancelyloc,cancelxsize,cancelysize),texturecancel[cancelbuttonstate],ScaleMode.ScaleToFit,true,0 );			// low to hi
@@ -21,19 +21,19 @@ void drawboardhighscores()
 	if( hs.score[0] == 11 )
 	{
 		txt = "Most Recent Winner: "+hs.name[0];
-		drawtext(txt,boardplayarea.xloc+((Texture)textureboard3).width*scale/2,boardplayarea.yloc+scafht+65*scale+((Texture)texturetopscores[1]).height*scale,basefontsize*1.5f,true,new Color(0.015f,0.73f,0.015f,1f));
+		drawtext(txt,boardplayarea.xloc+textureboard3.width*scale/2,boardplayarea.yloc+scafht+65*scale+texturetopscores[1].height*scale,basefontsize*1.5f,true,new Color(0.015f,0.73f,0.015f,1f));
 	}
 
 	txt = "Most Questions Answered";
-	yloc = boardplayarea.yloc+scafht+65*scale+((Texture)texturetopscores[1]).height*scale+2*textysize;
-	drawtext(txt,boardplayarea.xloc+((Texture)textureboard3).width*scale/2,yloc,basefontsize,true,new Color(0.945f,0.8125f,0.328f,1f));
+	yloc = boardplayarea.yloc+scafht+65*scale+texturetopscores[1].height*scale+2*textysize;
+	drawtext(txt,boardplayarea.xloc+textureboard3.width*scale/2,yloc,basefontsize,true,new Color(0.945f,0.8125f,0.328f,1f));
 
-	yloc = boardplayarea.yloc+scafht+65*scale+((Texture)texturetopscores[1]).height*scale+4*textysize;
-	wndiblist = new Rect(0+62*scale,yloc,((Texture)textureboard3).width*scale-174*scale,textysize*26);
-	wndoblist = new Rect(0+62*scale,yloc,((Texture)textureboard3).width*scale-132*scale,((Texture)textureboard3).height*scale-yloc+scafht-3*textysize-((Texture)texturecancel[cancelbuttonstate]).height*scale);
+	yloc = boardplayarea.yloc+scafht+65*scale+texturetopscores[1].height*scale+4*textysize;
+	wndiblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-174*scale,textysize*26);
+	wndoblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-132*scale,textureboard3.height*scale-yloc+scafht-3*textysize-texturecancel[cancelbuttonstate].height*scale);
 	UIscroll = GUI.BeginScrollView(wndoblist, UIscroll , wndiblist);
 	
-	yloc = boardplayarea.yloc+scafht+65*scale+((Texture)texturetopscores[1]).height*scale+4*textysize;
+	yloc = boardplayarea.yloc+scafht+65*scale+texturetopscores[1].height*scale+4*textysize;
 	int start = 0;
 	if( hs.score[0] == 11 )
 		start = 1;				// first one filled
@@ -58,26 +58,26 @@ void drawboardstore()
 	drawboardplayareablank();
 
 	// header
-	GUI.DrawTexture( new Rect(boardplayarea.xloc+((Texture)textureboard3).width*scale/2-((Texture)texturestore[1]).width*scale/2,boardplayarea.yloc+scafht+100*scale,((Texture)texturestore[1]).width*scale,((Texture)texturestore[1]).height*scale),texturestore[1],ScaleMode.ScaleToFit,true,0 );			// low to hi
+	GUI.DrawTexture( new Rect(boardplayarea.xloc+textureboard3.width*scale/2-texturestore[1].width*scale/2,boardplayarea.yloc+scafht+100*scale,texturestore[1].width*scale,texturestore[1].height*scale),texturestore[1],ScaleMode.ScaleToFit,true,0 );			// low to hi
 
 	// buttons
 	GUI.DrawTexture( new Rect(boardplayarea.xloc+cancelxloc,boardplayarea.yloc+cancelyloc,cancelxsize,cancelysize),texturecancel[cancelbuttonstate],ScaleMode.ScaleToFit,true,0 );			// low to hi
 
 	// code entry
-	codeentryxloc = (((Texture)texturecode[0]).width*scale)/2;
-	codeentryyloc = ((Texture)textureboard3).height*scale+scafht-((Texture)texturecode[0]).height*scale-((Texture)texturecode[0]).height*scale;
+	codeentryxloc = (texturecode[0].width*scale)/2;
+	codeentryyloc = textureboard3.height*scale+scafht-texturecode[0].height*scale-texturecode[0].height*scale;
 	GUI.DrawTexture( new Rect(boardplayarea.xloc+codeentryxloc,boardplayarea.yloc+codeentryyloc,codeentryxsize,codeentryysize),texturecode[0],ScaleMode.ScaleToFit,true,0 );			// low to hi
 	
 	String txt = "Packs Available To Download";
-	float yloc = boardplayarea.yloc+scafht+65*scale+((Texture)texturestore[1]).height*scale+1.5f*textysize;
-	drawtext(txt,boardplayarea.xloc+((Texture)textureboard3).width*scale/2,yloc,basefontsize,true,new Color(0.015f,0.73f,0.015f,1f));
+	float yloc = boardplayarea.yloc+scafht+65*scale+texturestore[1].height*scale+1.5f*textysize;
+	drawtext(txt,boardplayarea.xloc+textureboard3.width*scale/2,yloc,basefontsize,true,new Color(0.015f,0.73f,0.015f,1f));
 
-	yloc = boardplayarea.yloc+scafht+65*scale+((Texture)texturestore[1]).height*scale+4*textysize;
-	wndiblist = new Rect(0+62*scale,yloc,((Texture)textureboard3).width*scale-174*scale,(((Texture)texturebuttonanswer[0]).height+16)*scale*storedatabasename.Length);
-	wndoblist = new Rect(0+62*scale,yloc,((Texture)textureboard3).width*scale-132*scale,((Texture)textureboard3).height*scale-yloc+scafht-3*textysize-((Texture)texturecancel[cancelbuttonstate]).height*scale);
+	yloc = boardplayarea.yloc+scafht+65*scale+texturestore[1].height*scale+4*textysize;
+	wndiblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-174*scale,(texturebuttonanswer[0].height+16)*scale*storedatabasename.Length);
+	wndoblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-132*scale,textureboard3.height*scale-yloc+scafht-3*textysize-texturecancel[cancelbuttonstate].height*scale);
 	UIscroll = GUI.BeginScrollView(wndoblist, UIscroll , wndiblist);
 	
-	yloc = boardplayarea.yloc+scafht+65*scale+((Texture)texturestore[1]).height*scale+4*textysize;
+	yloc = boardplayarea.yloc+scafht+65*scale+texturestore[1].height*scale+4*textysize;
 	int x;			// temp
 	// draw database buttons and lables
 	for( x = 0;x < storedatabasename.Length;x++ )
@@ -85,12 +85,12 @@ void drawboardstore()
 		if( (hs.OwnedDB&storedatabaseidvalue[x])==storedatabaseidvalue[x] )
 			GUI.color = new Color(1,1,1,0.20f);
 
-		GUI.DrawTexture( new Rect(boardplayarea.xloc+((Texture)textureboard3).width*scale/2-((Texture)texturebuttonanswer[0]).width*scale/2,yloc,((Texture)texturebuttonanswer[0]).width*scale,((Texture)texturebuttonanswer[0]).height*scale),texturebuttonanswer[0],ScaleMode.StretchToFill,true,0 );
+		GUI.DrawTexture( new Rect(boardplayarea.xloc+textureboard3.width*scale/2-texturebuttonanswer[0].width*scale/2,yloc,texturebuttonanswer[0].width*scale,texturebuttonanswer[0].height*scale),texturebuttonanswer[0],ScaleMode.StretchToFill,true,0 );
 
 		txt = storedatabasename[x];
-		drawtext(txt,boardplayarea.xloc+((Texture)textureboard3).width*scale/2,yloc,basefontsize,true,Color.white);
+		drawtext(txt,boardplayarea.xloc+textureboard3.width*scale/2,yloc,basefontsize,true,Color.white);
 
-		yloc += (((Texture)texturebuttonanswer[0]).height+16)*scale;
+		yloc += (texturebuttonanswer[0].height+16)*scale;
 
 		GUI.color = new Color(1,1,1,1);
 	}
@@ -102,11 +102,11 @@ void drawboardcodeentry()
 	drawboardplayareablank();
 
 	// header
-	GUI.DrawTexture( new Rect(boardplayarea.xloc+((Texture)textureboard3).width*scale/2-((Texture)texturepromo[1]).width*scale/2,boardplayarea.yloc+scafht+100*scale,((Texture)texturepromo[1]).width*scale,((Texture)texturepromo[1]).height*scale),texturepromo[1],ScaleMode.ScaleToFit,true,0 );
+	GUI.DrawTexture( new Rect(boardplayarea.xloc+textureboard3.width*scale/2-texturepromo[1].width*scale/2,boardplayarea.yloc+scafht+100*scale,texturepromo[1].width*scale,texturepromo[1].height*scale),texturepromo[1],ScaleMode.ScaleToFit,true,0 );
 
 	// the code, in five parts
 	float fieldstep = 190*scale;
-	float xloc = boardplayarea.xloc+((Texture)textureboard3).width*scale/2-fieldstep*5/2+15*scale;
+	float xloc = boardplayarea.xloc+textureboard3.width*scale/2-fieldstep*5/2+15*scale;
 	float yloc = boardplayarea.yloc+scafht+400*scale;
 	GUI.skin.textField.fontSize = (int)(basefontsize*scale);
 	strinputcode1 = GUI.TextField(new Rect(xloc,yloc,160*scale,80*scale),strinputcode1,4);
@@ -117,7 +117,7 @@ void drawboardcodeentry()
 	GUI.skin.textField.fontSize = defaultfontsize;
 
 	// buttons: submit where the store has Enter Code, cancel across from it
-	codecancelxloc = ((Texture)textureboard3).width*scale-((Texture)texturecode[0]).width*scale*1.5f;
+	codecancelxloc = textureboard3.width*scale-texturecode[0].width*scale*1.5f;
 	codecancelyloc = codeentryyloc;
 	GUI.DrawTexture( new Rect(boardplayarea.xloc+codeentryxloc,boardplayarea.yloc+codeentryyloc,codeentryxsize,codeentryysize),texturecode[1],ScaleMode.ScaleToFit,true,0 );
 	GUI.DrawTexture( new Rect(boardplayarea.xloc+codecancelxloc,boardplayarea.yloc+codecancelyloc,codecancelxsize,codecancelysize),texturecode[2],ScaleMode.ScaleToFit,true,0 );
@@ -498,9 +498,9 @@ void starthosttalkintro()
 void inithost()
 {
 	hostx = Screen.width;
-	hosty = (Screen.height-((Texture)texturehostbody).height*scale);
-	hostxfinal = (Screen.width-((Texture)textureboard3).width*scale)/2;
-	hostxfinal += ((Texture)textureboard3).width*scale-((Texture)texturehostbody).width*scale/2;
+	hosty = (Screen.height-texturehostbody.height*scale);
+	hostxfinal = (Screen.width-textureboard3.width*scale)/2;
+	hostxfinal += textureboard3.width*scale-texturehostbody.width*scale/2;
 	hostyfinal = hosty;
 	hostcnt = 0;
 	hostlit = false;
@@ -630,12 +630,12 @@ void drawboardhelp()
 	drawboardplayareablank();
 
 	// header
-	GUI.DrawTexture( new Rect(boardplayarea.xloc+((Texture)textureboard3).width*scale/2-((Texture)texturehelp[1]).width*scale/2,boardplayarea.yloc+scafht+85*scale,((Texture)texturehelp[1]).width*scale,((Texture)texturehelp[1]).height*scale),texturehelp[1],ScaleMode.ScaleToFit,true,0 );			// low to hi
+	GUI.DrawTexture( new Rect(boardplayarea.xloc+textureboard3.width*scale/2-texturehelp[1].width*scale/2,boardplayarea.yloc+scafht+85*scale,texturehelp[1].width*scale,texturehelp[1].height*scale),texturehelp[1],ScaleMode.ScaleToFit,true,0 );			// low to hi
 	// buttons
 	GUI.DrawTexture( new Rect(boardplayarea.xloc+cancelxloc,boardplayarea.yloc+cancelyloc,cancelxsize,cancelysize),texturecancel[cancelbuttonstate],ScaleMode.ScaleToFit,true,0 );			// low to hi
 
 	// draw text to calc window size
-	txtw = ((Texture)textureboard3).width*scale-174*scale;
+	txtw = textureboard3.width*scale-174*scale;
 	txt = "At most times during the game, clicking/tapping the screen will quickly skip to the next screen to speed up play.";
 	gettextblocksize(txt,mediumfontsize*basefontsize,txtw);
 	txh += size.y;
@@ -680,12 +680,12 @@ void drawboardhelp()
 	txh += size.y;
 	txh += 1*textysize;
 	
-	yloc = boardplayarea.yloc+scafht+80*scale+((Texture)texturehelp[1]).height*scale;
-	wndiblist = new Rect(0+62*scale,yloc,((Texture)textureboard3).width*scale-174*scale,txh);
-	wndoblist = new Rect(0+62*scale,yloc,((Texture)textureboard3).width*scale-100*scale,((Texture)textureboard3).height*scale-yloc+scafht-3*textysize-((Texture)texturecancel[cancelbuttonstate]).height*scale);
+	yloc = boardplayarea.yloc+scafht+80*scale+texturehelp[1].height*scale;
+	wndiblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-174*scale,txh);
+	wndoblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-100*scale,textureboard3.height*scale-yloc+scafht-3*textysize-texturecancel[cancelbuttonstate].height*scale);
 	UIscroll = GUI.BeginScrollView(wndoblist, UIscroll , wndiblist);
 
-	yloc = boardplayarea.yloc+scafht+65*scale+((Texture)texturehelp[1]).height*scale+1*textysize;
+	yloc = boardplayarea.yloc+scafht+65*scale+texturehelp[1].height*scale+1*textysize;
 
 	txt = "At most times during the game, clicking/tapping the screen will quickly skip to the next screen to speed up play.";
 	gettextblocksize(txt,mediumfontsize*basefontsize,txtw);

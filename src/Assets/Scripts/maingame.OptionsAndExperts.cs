@@ -142,34 +142,34 @@ public partial class maingame : MonoBehaviour {
 		GUI.DrawTexture(new Rect(boardmainmenu.xloc+scafwd+textureboard1.width*scale/2-textureoptions[1].width*scale/2,boardmainmenu.yloc+100*scale,textureoptions[1].width*scale,textureoptions[1].height*scale),textureoptions[1],ScaleMode.ScaleToFit,true,0);
 	}
 	private void initoptionsmenu() {
-		float offsety = (float)textureboard1.height*scale/2;
-		offsety -= (float)(texturebuttonmenu[0].height+16)*scale*3/2;
+		float offsety = textureboard1.height*scale/2;
+		offsety -= (texturebuttonmenu[0].height+16)*scale*3/2;
 		menuentries[0] = 0;
-		xloc[0,menuentries[0]] = (float)textureboard1.width*scale/2+(float)texturebuttoncheckbox[0].width*scale/2;
-		yloc[0,menuentries[0]] = offsety+(float)(texturebuttonmenu[0].height+16)*scale*menuentries[0];
-		xsize[0,menuentries[0]] = (float)texturebuttonmenu[0].width*scale;
-		ysize[0,menuentries[0]] = (float)texturebuttonmenu[0].height*scale;
+		xloc[0,menuentries[0]] = textureboard1.width*scale/2+texturebuttoncheckbox[0].width*scale/2;
+		yloc[0,menuentries[0]] = offsety+(texturebuttonmenu[0].height+16)*scale*menuentries[0];
+		xsize[0,menuentries[0]] = texturebuttonmenu[0].width*scale;
+		ysize[0,menuentries[0]] = texturebuttonmenu[0].height*scale;
 		action[0,menuentries[0]] = actionoptionssound;
 		text[0,menuentries[0]] = "SOUND";
 		menuentries[0]++;
-		xloc[0,menuentries[0]] = (float)textureboard1.width*scale/2+(float)texturebuttoncheckbox[0].width*scale/2;
-		yloc[0,menuentries[0]] = offsety+(float)(texturebuttonmenu[0].height+16)*scale*menuentries[0];
-		xsize[0,menuentries[0]] = (float)texturebuttonmenu[0].width*scale;
-		ysize[0,menuentries[0]] = (float)texturebuttonmenu[0].height*scale;
+		xloc[0,menuentries[0]] = textureboard1.width*scale/2+texturebuttoncheckbox[0].width*scale/2;
+		yloc[0,menuentries[0]] = offsety+(texturebuttonmenu[0].height+16)*scale*menuentries[0];
+		xsize[0,menuentries[0]] = texturebuttonmenu[0].width*scale;
+		ysize[0,menuentries[0]] = texturebuttonmenu[0].height*scale;
 		action[0,menuentries[0]] = actionoptionsmusic;
 		text[0,menuentries[0]] = "MUSIC";
 		menuentries[0]++;
-		xloc[0,menuentries[0]] = (float)textureboard1.width*scale/2+(float)texturebuttoncheckbox[0].width*scale/2;
-		yloc[0,menuentries[0]] = offsety+(float)(texturebuttonmenu[0].height+16)*scale*menuentries[0];
-		xsize[0,menuentries[0]] = (float)texturebuttonmenu[0].width*scale;
-		ysize[0,menuentries[0]] = (float)texturebuttonmenu[0].height*scale;
+		xloc[0,menuentries[0]] = textureboard1.width*scale/2+texturebuttoncheckbox[0].width*scale/2;
+		yloc[0,menuentries[0]] = offsety+(texturebuttonmenu[0].height+16)*scale*menuentries[0];
+		xsize[0,menuentries[0]] = texturebuttonmenu[0].width*scale;
+		ysize[0,menuentries[0]] = texturebuttonmenu[0].height*scale;
 		action[0,menuentries[0]] = actionoptionsconfirm;
 		text[0,menuentries[0]] = "CONFIRM ANSWERS";
 		menuentries[0]++;
-		cancelxloc = (float)textureboard1.width*scale/2-(float)texturecancel[cancelbuttonstate].width*scale/2+scafwd;
-		cancelyloc = (float)textureboard1.height*scale-(float)texturecancel[cancelbuttonstate].height*scale-(float)texturecancel[cancelbuttonstate].height*scale;
-		cancelxsize = (float)texturecancel[cancelbuttonstate].width*scale;
-		cancelysize = (float)texturecancel[cancelbuttonstate].height*scale;
+		cancelxloc = textureboard1.width*scale/2-texturecancel[cancelbuttonstate].width*scale/2+scafwd;
+		cancelyloc = textureboard1.height*scale-texturecancel[cancelbuttonstate].height*scale-texturecancel[cancelbuttonstate].height*scale;
+		cancelxsize = texturecancel[cancelbuttonstate].width*scale;
+		cancelysize = texturecancel[cancelbuttonstate].height*scale;
 	}
 	
 	private void drawmainmenubox(int ind, float xloc, float yloc, float xsize, string msg) {
@@ -220,8 +220,8 @@ public partial class maingame : MonoBehaviour {
                 gobjHelper[i].transform.position = new Vector3(convx,convy,103);
                 gobjHelper[i].SetActive(true);
 				
-				float xoff = ((float)texturehelper[i].width*scale - (float)texturehelperheads[currenthelpers[i]].width/miniheadscale*scale)/2;
-				float yoff = ((float)texturehelper[i].height*scale - (float)texturehelperheads[currenthelpers[i]].height/miniheadscale*scale)/2;
+				float xoff = (texturehelper[i].width*scale - texturehelperheads[currenthelpers[i]].width/miniheadscale*scale)/2;
+				float yoff = (texturehelper[i].height*scale - texturehelperheads[currenthelpers[i]].height/miniheadscale*scale)/2;
 				convertscreentodisplayxy(lxloc+helpersxloc[i]+xoff,lyloc+helpersyloc[i]-helpersypos[i]+yoff,1.0f);
 				gobjHelperHead[currenthelpers[i]].transform.localScale = new Vector3(scale/miniheadscale,scale/miniheadscale,0);
 				gobjHelperHead[currenthelpers[i]].transform.position = new Vector3(convx,convy,102);
@@ -270,21 +270,21 @@ public partial class maingame : MonoBehaviour {
 		string msgman;
 		msgman = helperbio[currenthelpers[currenthelper]];
 		float tempmax;
-		tempmax = (float)textureboard2.width*scale-(float)texturehelperheads[0].width*scale-lifelineinfoxoff*scale-64*scale;
+		tempmax = textureboard2.width*scale-texturehelperheads[0].width*scale-lifelineinfoxoff*scale-64*scale;
 		drawtextblock(msgman,boardhelpers.xloc+texturehelperheads[0].width*scale+lifelineinfoxoff*scale,boardhelpers.yloc+lifelineinfoyoff*scale+textysize*3.1f,mediumfontsize*basefontsize,tempmax,false,Color.black);
 		
 		float tempxoff;
 		float tempyoff;
 		if (lifelinefeedback.Length>1) {
-            tempmax = (float)textureboard2.width * scale - (float)texturehelperheads[0].width * scale-90*scale;
+            tempmax = textureboard2.width * scale - texturehelperheads[0].width * scale-90*scale;
             if (lifelineindex != 1) {
                 tempxoff = 80*scale;
-                tempyoff = 215*scale + (float)texturehelperheads[currenthelpers[currenthelper]].height * scale+textysize*2;
+                tempyoff = 215*scale + texturehelperheads[currenthelpers[currenthelper]].height * scale+textysize*2;
                 drawtextblock(lifelinefeedback,boardhelpers.xloc+tempxoff,boardhelpers.yloc+tempyoff,basefontsize,tempmax,false,new Color(0.519f,0.5f,0.542f,1));
             }
             else {
                 tempxoff = 80*scale;
-                tempyoff = 215*scale + (float)texturehelperheads[currenthelpers[currenthelper]].height * scale+textysize*2;
+                tempyoff = 215*scale + texturehelperheads[currenthelpers[currenthelper]].height * scale+textysize*2;
                 msgman = "I think it's";
                 gettextblocksize(msgman,basefontsize,tempmax);
                 drawtextblock(msgman,boardhelpers.xloc+tempxoff,boardhelpers.yloc+tempyoff,basefontsize,tempmax,false,new Color(0.519f,0.5f,0.542f,1));
@@ -326,8 +326,8 @@ public partial class maingame : MonoBehaviour {
         lifelineindex = hn;
         int i,j,m;
         if (hn==0) {
-            i = (int)currentquestion/2;
-            j = (int)currentquestion%2;
+            i = currentquestion/2;
+            j = currentquestion%2;
             m = gamecategories[i,j];
             if (helperspecialty[currenthelpers[currenthelper]]==m && i!=0) {
                 lifelinefeedback = "This is my favorite category, let me remove 2 wrong answers for you.";
@@ -353,8 +353,8 @@ public partial class maingame : MonoBehaviour {
             }
         }
         else if (hn==1) {
-            i = (int)currentquestion/2;
-            j = (int)currentquestion%2;
+            i = currentquestion/2;
+            j = currentquestion%2;
             m = gamecategories[i,j];
             j = Random.Range(0,100);
             if (helperspecialty[currenthelpers[currenthelper]] == m) {
@@ -384,8 +384,8 @@ public partial class maingame : MonoBehaviour {
             }
         }
         else {
-            i = (int)currentquestion/2;
-            j = (int)currentquestion%2;
+            i = currentquestion/2;
+            j = currentquestion%2;
             m = gamecategories[i,j];
             int pi;
             int qi;
@@ -415,10 +415,10 @@ public partial class maingame : MonoBehaviour {
             clearanswerbuttons();
             clearanswerbuttonHL();
             if (helperspecialty[currenthelpers[currenthelper]]==m && i!=0) {
-                initnextquestion((int)currentquestion,-1);
+                initnextquestion(currentquestion,-1);
             }
             else {
-                initnextquestion((int)currentquestion,0);
+                initnextquestion(currentquestion,0);
             }
         }
     }
@@ -439,7 +439,7 @@ public partial class maingame : MonoBehaviour {
         lifelinefeedback = string.Empty;
         boardhelpers.init(0,-(int)(textureboard2.height*scale),0,0,textureboard2.height/2f*scale,0);
         for (int i=0;i<totallifelines;i++) {
-            lifelinesxloc[i] = ((float)textureboard2.width*scale)/5*(i+1);
+            lifelinesxloc[i] = textureboard2.width*scale/5*(i+1);
             lifelinesxsize[i] = texturelifelineicon[0].width*scale;
             lifelinesyloc[i] = lifelineyoff*scale;
             lifelinesysize[i] = texturelifelineicon[0].height*scale;

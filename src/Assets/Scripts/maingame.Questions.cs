@@ -15,62 +15,62 @@ public partial class maingame : MonoBehaviour {
         } else {
             mentries = 5;
         }
-        init_y = ((float)textureboard1.height) * scale / 2;
-        init_y -= ((float)(texturebuttonmenu[0].height + 16)) * scale * mentries / 2;
+        init_y = textureboard1.height * scale / 2;
+        init_y -= (texturebuttonmenu[0].height + 16) * scale * mentries / 2;
         menuentries[0] = 0;
-        xloc[0, menuentries[0]] = scafwd + ((float)textureboard1.width) * scale / 2;
-        yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
-        xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
-        ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
+        xloc[0, menuentries[0]] = scafwd + textureboard1.width * scale / 2;
+        yloc[0, menuentries[0]] = init_y + (texturebuttonmenu[0].height + 16) * scale * menuentries[0];
+        xsize[0, menuentries[0]] = texturebuttonmenu[0].width * scale;
+        ysize[0, menuentries[0]] = texturebuttonmenu[0].height * scale;
         action[0, menuentries[0]] = actionmainmenuplay;
         text[0, menuentries[0]] = "PLAY";
         menuentries[0]++;
 
-        xloc[0, menuentries[0]] = scafwd + ((float)textureboard1.width) * scale / 2;
-        yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
-        xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
-        ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
+        xloc[0, menuentries[0]] = scafwd + textureboard1.width * scale / 2;
+        yloc[0, menuentries[0]] = init_y + (texturebuttonmenu[0].height + 16) * scale * menuentries[0];
+        xsize[0, menuentries[0]] = texturebuttonmenu[0].width * scale;
+        ysize[0, menuentries[0]] = texturebuttonmenu[0].height * scale;
         action[0, menuentries[0]] = actionmainmenucategories;//goto packs
         text[0, menuentries[0]] = "PACKS";
         menuentries[0]++;
 
-        xloc[0, menuentries[0]] = scafwd + ((float)textureboard1.width) * scale / 2;
-        yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
-        xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
-        ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
+        xloc[0, menuentries[0]] = scafwd + textureboard1.width * scale / 2;
+        yloc[0, menuentries[0]] = init_y + (texturebuttonmenu[0].height + 16) * scale * menuentries[0];
+        xsize[0, menuentries[0]] = texturebuttonmenu[0].width * scale;
+        ysize[0, menuentries[0]] = texturebuttonmenu[0].height * scale;
         action[0, menuentries[0]] = actionmainmenustore;//goto store
         text[0, menuentries[0]] = "STORE";
         menuentries[0]++;
 
-        xloc[0, menuentries[0]] = scafwd + ((float)textureboard1.width) * scale / 2;
-        yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
-        xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
-        ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
+        xloc[0, menuentries[0]] = scafwd + textureboard1.width * scale / 2;
+        yloc[0, menuentries[0]] = init_y + (texturebuttonmenu[0].height + 16) * scale * menuentries[0];
+        xsize[0, menuentries[0]] = texturebuttonmenu[0].width * scale;
+        ysize[0, menuentries[0]] = texturebuttonmenu[0].height * scale;
         action[0, menuentries[0]] = actionmainmenuhighscores; // goto player
         text[0, menuentries[0]] = "BRAINIACS";
         menuentries[0]++;
 
-        xloc[0, menuentries[0]] = scafwd + ((float)textureboard1.width) * scale / 2;
-        yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
-        xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
-        ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
+        xloc[0, menuentries[0]] = scafwd + textureboard1.width * scale / 2;
+        yloc[0, menuentries[0]] = init_y + (texturebuttonmenu[0].height + 16) * scale * menuentries[0];
+        xsize[0, menuentries[0]] = texturebuttonmenu[0].width * scale;
+        ysize[0, menuentries[0]] = texturebuttonmenu[0].height * scale;
         action[0, menuentries[0]] = actionmainmenuoptions; // goto options
         text[0, menuentries[0]] = "OPTIONS";
         menuentries[0]++;
 
-        xloc[0, menuentries[0]] = scafwd + ((float)textureboard1.width) * scale / 2;
-        yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
-        xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
-        ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
+        xloc[0, menuentries[0]] = scafwd + textureboard1.width * scale / 2;
+        yloc[0, menuentries[0]] = init_y + (texturebuttonmenu[0].height + 16) * scale * menuentries[0];
+        xsize[0, menuentries[0]] = texturebuttonmenu[0].width * scale;
+        ysize[0, menuentries[0]] = texturebuttonmenu[0].height * scale;
         action[0, menuentries[0]] = actionmainmenuhelp; // goto help
         text[0, menuentries[0]] = "HELP";
         menuentries[0]++;
 
         if (!UnitySource.Equals("WEB") && !UnitySource.Equals("FB") && !UnitySource.Equals("KONG")) { // quit button for non web
-            xloc[0, menuentries[0]] = scafwd + ((float)textureboard1.width) * scale / 2;
-            yloc[0, menuentries[0]] = init_y + ((float)(texturebuttonmenu[0].height + 16)) * scale * menuentries[0];
-            xsize[0, menuentries[0]] = ((float)texturebuttonmenu[0].width) * scale;
-            ysize[0, menuentries[0]] = ((float)texturebuttonmenu[0].height) * scale;
+            xloc[0, menuentries[0]] = scafwd + textureboard1.width * scale / 2;
+            yloc[0, menuentries[0]] = init_y + (texturebuttonmenu[0].height + 16) * scale * menuentries[0];
+            xsize[0, menuentries[0]] = texturebuttonmenu[0].width * scale;
+            ysize[0, menuentries[0]] = texturebuttonmenu[0].height * scale;
             action[0, menuentries[0]] = actionmainmenuexit;
             text[0, menuentries[0]] = "EXIT";
             menuentries[0]++;
@@ -82,29 +82,29 @@ public partial class maingame : MonoBehaviour {
         resethosttimers();
         currentcatind = -1;
         int i;
-        float init_y = ((float)textureselectcat[0].height)*scale + scafht + selectcatoffset*scale + ((float)texturebuttonmenu[0].height) * scale;
+        float init_y = textureselectcat[0].height*scale + scafht + selectcatoffset*scale + texturebuttonmenu[0].height * scale;
         menuentries[1] = 0;
         for (i = 0; i < 5; i++) {
-            xloc[1, menuentries[1]] = ((float)textureboard3.width) * scale / 32*9;
-            yloc[1, menuentries[1]] = init_y + ((float)(texturebuttonmenu[0].height + 10)) * scale * i;
-            xsize[1, menuentries[1]] = ((float)textureboard3.width) * scale / 3;
-            ysize[1, menuentries[1]] = ((float)texturebuttonmenu[0].height) * scale;
+            xloc[1, menuentries[1]] = textureboard3.width * scale / 32*9;
+            yloc[1, menuentries[1]] = init_y + (texturebuttonmenu[0].height + 10) * scale * i;
+            xsize[1, menuentries[1]] = textureboard3.width * scale / 3;
+            ysize[1, menuentries[1]] = texturebuttonmenu[0].height * scale;
             action[1, menuentries[1]] = 1;
             text[1, menuentries[1]] = categories[gamecategories[i, 0]];
             menuentries[1]++;
 
-            xloc[1, menuentries[1]] = ((float)textureboard3.width) * scale / 32*23;
-            yloc[1, menuentries[1]] = init_y + ((float)(texturebuttonmenu[0].height + 10)) * scale * i;
-            xsize[1, menuentries[1]] = ((float)textureboard3.width) * scale / 3;
-            ysize[1, menuentries[1]] = ((float)texturebuttonmenu[0].height) * scale;
+            xloc[1, menuentries[1]] = textureboard3.width * scale / 32*23;
+            yloc[1, menuentries[1]] = init_y + (texturebuttonmenu[0].height + 10) * scale * i;
+            xsize[1, menuentries[1]] = textureboard3.width * scale / 3;
+            ysize[1, menuentries[1]] = texturebuttonmenu[0].height * scale;
             action[1, menuentries[1]] = 2;
             text[1, menuentries[1]] = categories[gamecategories[i, 1]];
             menuentries[1]++;
         }
-        xloc[1, menuentries[1]] = ((float)textureboard3.width) * scale / 2;
-        yloc[1, menuentries[1]] = init_y + ((float)(texturebuttonmenu[0].height + 10)) * scale * 5;
-        xsize[1, menuentries[1]] = ((float)textureboard3.width) * scale / 3;
-        ysize[1, menuentries[1]] = ((float)texturebuttonmenu[0].height) * scale;
+        xloc[1, menuentries[1]] = textureboard3.width * scale / 2;
+        yloc[1, menuentries[1]] = init_y + (texturebuttonmenu[0].height + 10) * scale * 5;
+        xsize[1, menuentries[1]] = textureboard3.width * scale / 3;
+        ysize[1, menuentries[1]] = texturebuttonmenu[0].height * scale;
         action[1, menuentries[1]] = 2;
         if (currentprogress < 10) {
             text[1, menuentries[1]] = "?????";
@@ -230,10 +230,10 @@ public partial class maingame : MonoBehaviour {
         for (i = 0; i < 3; i++) {
             helpersactive[i] = 1;
             lifelinesactive[i] = 1;
-            helpersxloc[i] = (((float)textureboard3.width) * scale / 4) * (i + 1) - ((float)texturehelper[i].width) * scale / 2;
-            helpersxsize[i] = (float)texturehelper[i].width * scale;
+            helpersxloc[i] = (textureboard3.width * scale / 4) * (i + 1) - texturehelper[i].width * scale / 2;
+            helpersxsize[i] = texturehelper[i].width * scale;
             helpersyloc[i] = 0;
-            helpersysize[i] = (float)texturehelper[i].height * scale;
+            helpersysize[i] = texturehelper[i].height * scale;
         }
         getcurrenthelpers();
         lifelinesstring[0] = "Remove an Answer";
@@ -360,20 +360,20 @@ public partial class maingame : MonoBehaviour {
 
     private void inittransitionhighscore() {
         gamestate = gamestatetransitionhighscore; // scroll board out off screen....
-        boardmainmenu.init(0, 64*scale, 0 - ((float)textureboard1.width) / 1.5f * scale, 0 - ((int)((float)textureboard1.width * scale)) - 64 * scale - scafwd, 0, 64 * scale);
-        boardplayarea.init(paxpos * scale, 0 - ((float)(textureboard3.height) * scale + scafht), 0, paxpos * scale, ((float)textureboard3.height) / 2 * scale, 0);
+        boardmainmenu.init(0, 64*scale, 0 - textureboard1.width / 1.5f * scale, 0 - (int)(textureboard1.width * scale) - 64 * scale - scafwd, 0, 64 * scale);
+        boardplayarea.init(paxpos * scale, 0 - (textureboard3.height * scale + scafht), 0, paxpos * scale, (float)textureboard3.height / 2 * scale, 0);
     }
 
     private void inittransitionstore() {
         gamestate = gamestatetransitionstore; // scroll board out off screen....
-        boardmainmenu.init(0, 64 * scale, 0 - ((float)textureboard1.width) / 1.5f * scale, 0 - ((int)((float)textureboard1.width * scale)) - 64 * scale - scafwd, 0, 64 * scale);
-        boardplayarea.init(paxpos * scale, 0 - ((float)(textureboard3.height) * scale + scafht), 0, paxpos * scale, ((float)textureboard3.height) / 2 * scale, 0);
+        boardmainmenu.init(0, 64 * scale, 0 - textureboard1.width / 1.5f * scale, 0 - (int)(textureboard1.width * scale) - 64 * scale - scafwd, 0, 64 * scale);
+        boardplayarea.init(paxpos * scale, 0 - (textureboard3.height * scale + scafht), 0, paxpos * scale, (float)textureboard3.height / 2 * scale, 0);
     }
 
     private void inittransitionhelp() {
         gamestate = gamestatetransitionhelp;
-        boardmainmenu.init(0, 64 * scale, 0 - ((float)textureboard1.width) / 1.5f * scale, 0 - ((int)((float)textureboard1.width * scale)) - 64 * scale - scafwd, 0, 64 * scale);
-        boardplayarea.init(paxpos * scale, 0 - ((float)(textureboard3.height) * scale + scafht), 0, paxpos * scale, ((float)textureboard3.height) / 2 * scale, 0);
+        boardmainmenu.init(0, 64 * scale, 0 - textureboard1.width / 1.5f * scale, 0 - (int)(textureboard1.width * scale) - 64 * scale - scafwd, 0, 64 * scale);
+        boardplayarea.init(paxpos * scale, 0 - (textureboard3.height * scale + scafht), 0, paxpos * scale, (float)textureboard3.height / 2 * scale, 0);
     }
 
     private void initnextquestion(int qn, int anscntfix) {
@@ -421,19 +421,19 @@ public partial class maingame : MonoBehaviour {
         highlightanswerind = 6;
         menuentries[2] = 0;
         float dy;
-        float boxarea = ((float)textureboard3.height) * scale;
+        float boxarea = textureboard3.height * scale;
         boxarea -= qboxoffset * scale;
-        boxarea -= ((float)texturequestion.height) * scale;
+        boxarea -= texturequestion.height * scale;
         boxarea /= 2;
-        dy = boxarea + qboxoffset * scale + ((float)texturequestion.height) * scale;
-        dy -= (float)answerlevelcount[wrongdifflevel + anscntfix] * ((float)(texturebuttonanswer[0].height + aboxspace) * scale) / 2;
+        dy = boxarea + qboxoffset * scale + texturequestion.height * scale;
+        dy -= answerlevelcount[wrongdifflevel + anscntfix] * ((texturebuttonanswer[0].height + aboxspace) * scale) / 2;
         dy += scafht;
         for (i = 0; i < answerlevelcount[wrongdifflevel + anscntfix]; i++) {
             answersactive[i] = 1;
-            xloc[2, menuentries[2]] = ((float)textureboard3.width) * scale / 2;
-            yloc[2, menuentries[2]] = dy + ((float)(texturebuttonanswer[0].height + aboxspace)) * scale * i;
-            xsize[2, menuentries[2]] = ((float)texturebuttonanswer[0].width) * scale;
-            ysize[2, menuentries[2]] = ((float)texturebuttonanswer[0].height) * scale;
+            xloc[2, menuentries[2]] = textureboard3.width * scale / 2;
+            yloc[2, menuentries[2]] = dy + (texturebuttonanswer[0].height + aboxspace) * scale * i;
+            xsize[2, menuentries[2]] = texturebuttonanswer[0].width * scale;
+            ysize[2, menuentries[2]] = texturebuttonanswer[0].height * scale;
             action[2, menuentries[2]] = 1;
             text[2, menuentries[2]] = answerstr[i];
             menuentries[2]++;
@@ -481,13 +481,13 @@ public partial class maingame : MonoBehaviour {
         convertscreentodisplayxy(boardmainmenu.xloc, boardmainmenu.yloc + 75 * scale, 1);
         gobjScaffold[2].transform.position = new Vector3(convx, convy, 42);
         gobjScaffold[2].SetActive(true);
-        convertscreentodisplayxy(boardmainmenu.xloc, boardmainmenu.yloc + ((float)textureboard1.height) * scale - 75 * scale - ((float)texturescaffold[2].height) * scale, 1);
+        convertscreentodisplayxy(boardmainmenu.xloc, boardmainmenu.yloc + textureboard1.height * scale - 75 * scale - texturescaffold[2].height * scale, 1);
         gobjScaffold[3].transform.position = new Vector3(convx, convy, 42);
         gobjScaffold[3].SetActive(true);
-        convertscreentodisplayxy(boardmainmenu.xloc + (scafwd - 76*scale), boardmainmenu.yloc + ((float)textureboard1.height) * scale - 18 * scale, 1);
+        convertscreentodisplayxy(boardmainmenu.xloc + (scafwd - 76*scale), boardmainmenu.yloc + textureboard1.height * scale - 18 * scale, 1);
         gobjHeader.transform.position = new Vector3(convx, convy, 42);
         gobjHeader.SetActive(true);
-        drawtext(categorydisplaynames[currentdatabase], boardmainmenu.xloc + scafwd + ((float)textureboard1.width) * scale/2, boardmainmenu.yloc + ((float)textureboard1.height) * scale - 12 * scale, basefontsize, true, Color.white);
+        drawtext(categorydisplaynames[currentdatabase], boardmainmenu.xloc + scafwd + textureboard1.width * scale/2, boardmainmenu.yloc + textureboard1.height * scale - 12 * scale, basefontsize, true, Color.white);
 
         for (int i = 0; i < menuentries[0]; i++) {
             drawmainmenubox(i, boardmainmenu.xloc + xloc[0, i], boardmainmenu.yloc + yloc[0, i], xsize[0, i], text[0, i]);
@@ -509,7 +509,7 @@ public partial class maingame : MonoBehaviour {
         convertscreentodisplayxy(boardplayarea.xloc + 75 * scale, boardplayarea.yloc, 1);
         gobjScaffold[0].transform.position = new Vector3(convx, convy, 0 + 105);
         gobjScaffold[0].SetActive(true);
-        convertscreentodisplayxy(boardplayarea.xloc + ((float)textureboard3.width) * scale - 75 * scale - ((float)texturescaffold[0].width) * scale, boardplayarea.yloc, 1);
+        convertscreentodisplayxy(boardplayarea.xloc + textureboard3.width * scale - 75 * scale - texturescaffold[0].width * scale, boardplayarea.yloc, 1);
         gobjScaffold[1].transform.position = new Vector3(convx, convy, 0 + 105);
         gobjScaffold[1].SetActive(true);
         convertscreentodisplayxy(boardplayarea.xloc + (((float)textureboard3.width) - ((float)textureselectcat[0].width)) * scale / 2, boardplayarea.yloc + scafht + selectcatoffset*scale, 1);
@@ -534,9 +534,9 @@ public partial class maingame : MonoBehaviour {
                 fade = true;
             }
             if (i == 0) {
-                convertscreentodisplayxy(tmpx - ((float)texturelevels[i, 0].width) * scale / 4, boardplayarea.yloc + yloc[1, i * 2] - ((float)texturelevels[i, 0].height) * scale / 4, 1); 
+                convertscreentodisplayxy(tmpx - texturelevels[i, 0].width * scale / 4, boardplayarea.yloc + yloc[1, i * 2] - texturelevels[i, 0].height * scale / 4, 1);
             } else {
-                convertscreentodisplayxy(tmpx - ((float)texturelevels[i, 0].width) * scale / 2, boardplayarea.yloc + yloc[1, i * 2] - ((float)texturelevels[i, 0].height) * scale / 2, 1); 
+                convertscreentodisplayxy(tmpx - texturelevels[i, 0].width * scale / 2, boardplayarea.yloc + yloc[1, i * 2] - texturelevels[i, 0].height * scale / 2, 1);
             }
             if(fade) {
                 gobjBrains[i, 0].GetComponent<Renderer>().material.color = new Color(1, 1, 1, 0.25f);
@@ -559,7 +559,7 @@ public partial class maingame : MonoBehaviour {
             gobjCatButton[ind].GetComponent<SpriteRenderer>().sprite = new Sprite();
             Rect rec;
             Vector2 piv = new Vector2(0, 1);
-            rec = new Rect(0, 0, (float)texturebuttonmenu[0].width, (float)texturebuttonmenu[0].height);
+            rec = new Rect(0, 0, texturebuttonmenu[0].width, texturebuttonmenu[0].height);
             gobjCatButton[ind].GetComponent<SpriteRenderer>().sprite = Sprite.Create(texturebuttonmenu[boxind], rec, piv, 1);
             gobjCatButton[ind].transform.localScale = new Vector3(scale, scale, 0);
             gobjCatButton[ind].SetActive(false);
@@ -569,7 +569,7 @@ public partial class maingame : MonoBehaviour {
         } else {
             gobjCatButton[ind].GetComponent<Renderer>().material.color = new Color(1, 1, 1, 1);
         }
-        convertscreentodisplayxy(xloc - ((float)texturebuttonmenu[0].width) * scale / 2, yloc - ((float)texturebuttonmenu[0].height) * scale / 2, 1);
+        convertscreentodisplayxy(xloc - texturebuttonmenu[0].width * scale / 2, yloc - texturebuttonmenu[0].height * scale / 2, 1);
         gobjCatButton[ind].transform.position = new Vector3(convx, convy, 0 + 95);
         gobjCatButton[ind].SetActive(true);
         gettextsize(msg, basefontsize);
@@ -593,7 +593,7 @@ public partial class maingame : MonoBehaviour {
             gobjAnsButton[ind].GetComponent<SpriteRenderer>().sprite = new Sprite();
             Rect rec;
             Vector2 piv = new Vector2(0, 1);
-            rec = new Rect(0, 0, (float)texturebuttonanswer[0].width, (float)texturebuttonanswer[0].height);
+            rec = new Rect(0, 0, texturebuttonanswer[0].width, texturebuttonanswer[0].height);
             gobjAnsButton[ind].GetComponent<SpriteRenderer>().sprite = Sprite.Create(texturebuttonanswer[boxind], rec, piv, 1);
             gobjAnsButton[ind].transform.localScale = new Vector3(scale, scale, 0);
             gobjAnsButton[ind].SetActive(false);
@@ -603,7 +603,7 @@ public partial class maingame : MonoBehaviour {
         } else {
             gobjAnsButton[ind].GetComponent<Renderer>().material.color = new Color(1, 1, 1, 1);
         }
-        convertscreentodisplayxy(xloc - ((float)texturebuttonanswer[0].width) * scale / 2, yloc - ((float)texturebuttonanswer[0].height) * scale / 2,1);
+        convertscreentodisplayxy(xloc - texturebuttonanswer[0].width * scale / 2, yloc - texturebuttonanswer[0].height * scale / 2,1);
         gobjAnsButton[ind].transform.position = new Vector3(convx, convy, 0 + 96);
         gobjAnsButton[ind].SetActive(true);
 

@@ -151,7 +151,7 @@ public partial class maingame : MonoBehaviour
 		else
 		{ 
 			GUI.color = new Color(0, 0, 0, fadealpha);
-			GUI.DrawTexture(new Rect(0, 0, (float)Screen.width, (float)Screen.height), texturefade, ScaleMode.StretchToFill, true , (float)(Screen.width / Screen.height));		
+			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), texturefade, ScaleMode.StretchToFill, true , Screen.width / Screen.height);		
 			
 		}
 		
@@ -221,7 +221,7 @@ public partial class maingame : MonoBehaviour
 		else
 		{ 
 			GUI.color = new Color(0, 0, 0, fadealpha);
-			GUI.DrawTexture(new Rect(0, 0, (float)Screen.width, (float)Screen.height), texturefade, ScaleMode.StretchToFill, true , (float)(Screen.width / Screen.height));		
+			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), texturefade, ScaleMode.StretchToFill, true , Screen.width / Screen.height);		
 			
 		}
 		
@@ -270,7 +270,7 @@ public partial class maingame : MonoBehaviour
 		{
 			cleardoors();
 			gamestate=gamestatemainmenu;
-			boardmainmenu.init(0-(int)((float)textureboard1.width*scale)-scafwd,64*scale,((float)textureboard1.width/2)*scale,0,0,(64)*(scale));
+			boardmainmenu.init(0-(int)(textureboard1.width*scale)-scafwd,64*scale,((float)textureboard1.width/2)*scale,0,0,(64)*(scale));
 			initmainmenu();
 			inithost();
 		}
@@ -394,7 +394,7 @@ public partial class maingame : MonoBehaviour
 	{
 		gamestate=gamestatequestion;
 
-		boardhelpers.init(0,0,0,0,0-((float)textureboard2.height/1.5f*scale),0-((float)textureboard2.height*scale)-scafht);
+		boardhelpers.init(0,0,0,0,0-(textureboard2.height/1.5f*scale),0-(textureboard2.height*scale)-scafht);
 
 
 
@@ -409,7 +409,7 @@ public partial class maingame : MonoBehaviour
 		{
 			helpersypos[i]=0;
 			helpersstate[i]=0;
-			helpersspd[i]=(float)texturehelper[i].height/1.5f;
+			helpersspd[i]=texturehelper[i].height/1.5f;
 		}
 		
 		for (i=0;i<totalhelpers;i++)
@@ -441,10 +441,10 @@ public partial class maingame : MonoBehaviour
 		gamestate=gamestatehighscores;
 		initlightpatternPArnd();
 		UIscroll.y=0;
-		cancelxloc=((float)textureboard3.width)*scale-((float)texturecancel[cancelbuttonstate].width)*scale-((float)texturecancel[cancelbuttonstate].width)*scale;
-		cancelyloc=((float)textureboard3.height)*scale+(scafht)-((float)texturecancel[cancelbuttonstate].height)*scale-((float)texturecancel[cancelbuttonstate].height)*scale;
-		cancelxsize=((float)texturecancel[cancelbuttonstate].width)*scale;
-		cancelysize=((float)texturecancel[cancelbuttonstate].height)*scale;
+		cancelxloc=textureboard3.width*scale-texturecancel[cancelbuttonstate].width*scale-texturecancel[cancelbuttonstate].width*scale;
+		cancelyloc=textureboard3.height*scale+(scafht)-texturecancel[cancelbuttonstate].height*scale-texturecancel[cancelbuttonstate].height*scale;
+		cancelxsize=texturecancel[cancelbuttonstate].width*scale;
+		cancelysize=texturecancel[cancelbuttonstate].height*scale;
 		
 	}
 
@@ -453,15 +453,15 @@ public partial class maingame : MonoBehaviour
 	{
 		gamestate=gamestatestore;
 		initlightpatternPArnd();
-		cancelxloc=((float)textureboard3.width)*scale-((float)texturecancel[cancelbuttonstate].width)*scale-((float)texturecancel[cancelbuttonstate].width)*scale;
-		cancelyloc=((float)textureboard3.height)*scale+(scafht)-((float)texturecancel[cancelbuttonstate].height)*scale-((float)texturecancel[cancelbuttonstate].height)*scale;
-		cancelxsize=((float)texturecancel[cancelbuttonstate].width)*scale;
-		cancelysize=((float)texturecancel[cancelbuttonstate].height)*scale;	
+		cancelxloc=textureboard3.width*scale-texturecancel[cancelbuttonstate].width*scale-texturecancel[cancelbuttonstate].width*scale;
+		cancelyloc=textureboard3.height*scale+(scafht)-texturecancel[cancelbuttonstate].height*scale-texturecancel[cancelbuttonstate].height*scale;
+		cancelxsize=texturecancel[cancelbuttonstate].width*scale;
+		cancelysize=texturecancel[cancelbuttonstate].height*scale;	
 		
-		codeentryxsize = ((float)texturecode[0].width)*scale;
-		codeentryysize = ((float)texturecode[0].height)*scale;	
-		codecancelxsize = ((float)texturecode[0].width)*scale;
-		codecancelysize = ((float)texturecode[0].height)*scale;	
+		codeentryxsize = texturecode[0].width*scale;
+		codeentryysize = texturecode[0].height*scale;	
+		codecancelxsize = texturecode[0].width*scale;
+		codecancelysize = texturecode[0].height*scale;	
 	}
 	
 	void inithelp()
@@ -469,10 +469,10 @@ public partial class maingame : MonoBehaviour
 		gamestate=gamestatehelp;
 		initlightpatternPArnd();
 		UIscroll.y=0;
-		cancelxloc=((float)textureboard3.width)*scale-((float)texturecancel[cancelbuttonstate].width)*scale-((float)texturecancel[cancelbuttonstate].width)*scale;
-		cancelyloc=((float)textureboard3.height)*scale+(scafht)-((float)texturecancel[cancelbuttonstate].height)*scale-((float)texturecancel[cancelbuttonstate].height)*scale;
-		cancelxsize=((float)texturecancel[cancelbuttonstate].width)*scale;
-		cancelysize=((float)texturecancel[cancelbuttonstate].height)*scale;
+		cancelxloc=textureboard3.width*scale-texturecancel[cancelbuttonstate].width*scale-texturecancel[cancelbuttonstate].width*scale;
+		cancelyloc=textureboard3.height*scale+(scafht)-texturecancel[cancelbuttonstate].height*scale-texturecancel[cancelbuttonstate].height*scale;
+		cancelxsize=texturecancel[cancelbuttonstate].width*scale;
+		cancelysize=texturecancel[cancelbuttonstate].height*scale;
 	}
 
 	void initselectdb()
@@ -483,13 +483,13 @@ public partial class maingame : MonoBehaviour
 
 		boarddbopt.init(0.0f,32.0f,0.0f,0.0f,0.0f,32.0f);
 		
-		cancelxloc=((float)textureboard1.width*scale/2)-((float)texturecancel[cancelbuttonstate].width*scale/2)+scafwd;
-		cancelyloc=((float)textureboard1.height)*scale-((float)texturecancel[cancelbuttonstate].height)*scale-(((float)texturecancel[cancelbuttonstate].height*scale)/4*3);
-		cancelxsize=((float)texturecancel[cancelbuttonstate].width)*scale;
-		cancelysize=((float)texturecancel[cancelbuttonstate].height)*scale;
+		cancelxloc=(textureboard1.width*scale/2)-(texturecancel[cancelbuttonstate].width*scale/2)+scafwd;
+		cancelyloc=textureboard1.height*scale-texturecancel[cancelbuttonstate].height*scale-((texturecancel[cancelbuttonstate].height*scale)/4*3);
+		cancelxsize=texturecancel[cancelbuttonstate].width*scale;
+		cancelysize=texturecancel[cancelbuttonstate].height*scale;
 		
 		int i;
-		float tempy = (float)texturebuttonmenu[0].height*scale*1f+(90*scale)+(textysize*4);
+		float tempy = texturebuttonmenu[0].height*scale*1f+(90*scale)+(textysize*4);
 		
 
 
@@ -499,11 +499,11 @@ public partial class maingame : MonoBehaviour
 
 		for(i=0;i<databasecount;i++)
 			{
-				xloc[0,menuentries[0]]=scafwd+(((float)textureboard1.width*scale)/2);
-				yloc[0,menuentries[0]]=tempy+(((float)texturebuttonmenu[0].height+(int)16)*scale*menuentries[0]);
+				xloc[0,menuentries[0]]=scafwd+((textureboard1.width*scale)/2);
+				yloc[0,menuentries[0]]=tempy+(((float)texturebuttonmenu[0].height+16)*scale*menuentries[0]);
 
-				xsize[0,menuentries[0]]=((float)texturebuttonmenu[0].width)*scale;
-				ysize[0,menuentries[0]]=(float)texturebuttonmenu[0].height*scale;
+				xsize[0,menuentries[0]]=texturebuttonmenu[0].width*scale;
+				ysize[0,menuentries[0]]=texturebuttonmenu[0].height*scale;
 				action[0,menuentries[0]]=1;
 				text[0,menuentries[0]]=databasenames[i];
 				menuentries[0]++;
@@ -548,18 +548,18 @@ public partial class maingame : MonoBehaviour
 		gobjScaffold[2].transform.position = new Vector3(convx, convy, 2);
 		gobjScaffold[2].SetActive(true);
 
-		convertscreentodisplayxy(boardmainmenu.xloc,boardmainmenu.yloc+((float)textureboard1.height)*scale-(75*scale)-((float)texturescaffold[2].height)*scale,1.0f);
+		convertscreentodisplayxy(boardmainmenu.xloc,boardmainmenu.yloc+textureboard1.height*scale-(75*scale)-texturescaffold[2].height*scale,1.0f);
 		gobjScaffold[3].transform.position = new Vector3(convx, convy, 2);
 		gobjScaffold[3].SetActive(true);
 		
-		drawtext("Select Pack",boardmainmenu.xloc+(scafwd+(((float)textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale),basefontsize,true,Color.white);
-		drawtext("Are You",boardmainmenu.xloc+(scafwd+(((float)textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale)+(textysize*2),basefontsize,true,Color.white);
-		drawtext("Dumber Than...",boardmainmenu.xloc+(scafwd+(((float)textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale)+(textysize*3),basefontsize,true,Color.white);
+		drawtext("Select Pack",boardmainmenu.xloc+(scafwd+((textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale),basefontsize,true,Color.white);
+		drawtext("Are You",boardmainmenu.xloc+(scafwd+((textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale)+(textysize*2),basefontsize,true,Color.white);
+		drawtext("Dumber Than...",boardmainmenu.xloc+(scafwd+((textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale)+(textysize*3),basefontsize,true,Color.white);
 
-		drawtext(categorydisplaynames[currentdatabase],boardmainmenu.xloc+(scafwd+(((float)textureboard1.width*scale)/2)),boardmainmenu.yloc+(((float)textureboard1.height)*scale)-(12*scale),basefontsize,true,Color.white);
+		drawtext(categorydisplaynames[currentdatabase],boardmainmenu.xloc+(scafwd+((textureboard1.width*scale)/2)),boardmainmenu.yloc+(textureboard1.height*scale)-(12*scale),basefontsize,true,Color.white);
 
-		wndiblist = new Rect(boarddbopt.xloc+xloc[0,0]-(((float)texturebuttonmenu[0].width)*scale/2), boarddbopt.yloc+yloc[0,0]-(((float)texturebuttonmenu[0].height*scale)/2), ((float)texturebuttonmenu[menubuttonID].width)*scale, ((float)texturebuttonmenu[menubuttonID].height+16)*scale*menuentries[0]);
-		wndoblist = new Rect(boarddbopt.xloc+xloc[0,0]-(((float)texturebuttonmenu[0].width)*scale/2), boarddbopt.yloc+yloc[0,0]-(((float)texturebuttonmenu[0].height*scale)/2), ((float)texturebuttonmenu[menubuttonID].width)*scale+32, ((float)texturebuttonmenu[menubuttonID].height+16)*scale*(totalmenuentries));	
+		wndiblist = new Rect(boarddbopt.xloc+xloc[0,0]-(texturebuttonmenu[0].width*scale/2), boarddbopt.yloc+yloc[0,0]-((texturebuttonmenu[0].height*scale)/2), texturebuttonmenu[menubuttonID].width*scale, ((float)texturebuttonmenu[menubuttonID].height+16)*scale*menuentries[0]);
+		wndoblist = new Rect(boarddbopt.xloc+xloc[0,0]-(texturebuttonmenu[0].width*scale/2), boarddbopt.yloc+yloc[0,0]-((texturebuttonmenu[0].height*scale)/2), texturebuttonmenu[menubuttonID].width*scale+32, ((float)texturebuttonmenu[menubuttonID].height+16)*scale*(totalmenuentries));	
 
 		
 		UIscroll = GUI.BeginScrollView(wndoblist,UIscroll,wndiblist);
@@ -577,7 +577,7 @@ public partial class maingame : MonoBehaviour
 							if (i==currentdatabase) { GUI.color = new Color(1, 1, 1,0.20f); }							
 						}
 				
-		            GUI.DrawTexture(new Rect(boarddbopt.xloc+xloc[0,i]-(((float)texturebuttonmenu[0].width)*scale/2), boarddbopt.yloc+yloc[0,i]-(((float)texturebuttonmenu[0].height*scale)/2), ((float)texturebuttonmenu[0].width)*scale, ((float)texturebuttonmenu[0].height)*scale), texturebuttonmenu[menubuttonID], ScaleMode.StretchToFill,true,0.0f);	
+		            GUI.DrawTexture(new Rect(boarddbopt.xloc+xloc[0,i]-(texturebuttonmenu[0].width*scale/2), boarddbopt.yloc+yloc[0,i]-((texturebuttonmenu[0].height*scale)/2), texturebuttonmenu[0].width*scale, texturebuttonmenu[0].height*scale), texturebuttonmenu[menubuttonID], ScaleMode.StretchToFill,true,0.0f);	
 					
 					
 	 				gettextsize(text[0,i],basefontsize);    
@@ -591,7 +591,7 @@ public partial class maingame : MonoBehaviour
 		            for(i=0;i<transitioncount2;i++)
 		            { 
 		            	GUI.color = new Color(0.55f, 0.77f, 0.24f,1);
-						GUI.DrawTexture(new Rect(boarddbopt.xloc+xloc[0,currentdatabase]-(((float)texturebuttonmenu[0].width)*scale/2), boarddbopt.yloc+yloc[0,currentdatabase]-(((float)texturebuttonmenu[0].height*scale)/2), ((float)texturebuttonmenu[0].width)*scale, ((float)texturebuttonmenu[0].height)*scale), texturebuttonmenuHL[i], ScaleMode.StretchToFill,true,0.0f);     	
+						GUI.DrawTexture(new Rect(boarddbopt.xloc+xloc[0,currentdatabase]-(texturebuttonmenu[0].width*scale/2), boarddbopt.yloc+yloc[0,currentdatabase]-((texturebuttonmenu[0].height*scale)/2), texturebuttonmenu[0].width*scale, texturebuttonmenu[0].height*scale), texturebuttonmenuHL[i], ScaleMode.StretchToFill,true,0.0f);     	
 		            }	
 				}
 				GUI.color = new Color(1, 1, 1,1);
@@ -602,7 +602,7 @@ public partial class maingame : MonoBehaviour
 
 			if (currentdatabase!=selecteddatabase)
 			{
-			       	GUI.DrawTexture(new Rect((Screen.width-(((float)texturealert.width*scale)/2))/2, (Screen.height-(((float)texturealert.height*scale)/2))/2, ((float)texturealert.width*scale)/2, ((float)texturealert.height*scale)/2), texturealert, ScaleMode.ScaleToFit,true,0.0f);				
+			       	GUI.DrawTexture(new Rect((Screen.width-((texturealert.width*scale)/2))/2, (Screen.height-((texturealert.height*scale)/2))/2, (texturealert.width*scale)/2, (texturealert.height*scale)/2), texturealert, ScaleMode.ScaleToFit,true,0.0f);				
 	
 					float tx = Screen.width/2;
 					float ty = (Screen.height/2)-textysize;
@@ -627,18 +627,18 @@ public partial class maingame : MonoBehaviour
 		gobjScaffold[2].transform.position = new Vector3(convx, convy, 2);
 		gobjScaffold[2].SetActive(true);
 
-		convertscreentodisplayxy(boardmainmenu.xloc,boardmainmenu.yloc+((float)textureboard1.height)*scale-(75*scale)-((float)texturescaffold[2].height)*scale,1.0f);
+		convertscreentodisplayxy(boardmainmenu.xloc,boardmainmenu.yloc+textureboard1.height*scale-(75*scale)-texturescaffold[2].height*scale,1.0f);
 		gobjScaffold[3].transform.position = new Vector3(convx, convy, 2);
 		gobjScaffold[3].SetActive(true);
 		
-		drawtext("Select Pack",boardmainmenu.xloc+(scafwd+(((float)textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale),basefontsize,true,Color.white);
-		drawtext("Are You",boardmainmenu.xloc+(scafwd+(((float)textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale)+(textysize*2),basefontsize,true,Color.white);
-		drawtext("Dumber Than...",boardmainmenu.xloc+(scafwd+(((float)textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale)+(textysize*3),basefontsize,true,Color.white);
+		drawtext("Select Pack",boardmainmenu.xloc+(scafwd+((textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale),basefontsize,true,Color.white);
+		drawtext("Are You",boardmainmenu.xloc+(scafwd+((textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale)+(textysize*2),basefontsize,true,Color.white);
+		drawtext("Dumber Than...",boardmainmenu.xloc+(scafwd+((textureboard1.width*scale)/2)),boardmainmenu.yloc+(75*scale)+(textysize*3),basefontsize,true,Color.white);
 
-		drawtext(categorydisplaynames[currentdatabase],boardmainmenu.xloc+(scafwd+(((float)textureboard1.width*scale)/2)),boardmainmenu.yloc+(((float)textureboard1.height)*scale)-(12*scale),basefontsize,true,Color.white);
+		drawtext(categorydisplaynames[currentdatabase],boardmainmenu.xloc+(scafwd+((textureboard1.width*scale)/2)),boardmainmenu.yloc+(textureboard1.height*scale)-(12*scale),basefontsize,true,Color.white);
 
-		wndiblist = new Rect(boarddbopt.xloc+xloc[0,0]-(((float)texturebuttonmenu[0].width)*scale/2), boarddbopt.yloc+yloc[0,0]-(((float)texturebuttonmenu[0].height*scale)/2), ((float)texturebuttonmenu[menubuttonID].width)*scale, ((float)texturebuttonmenu[menubuttonID].height+16)*scale*menuentries[0]);
-		wndoblist = new Rect(boarddbopt.xloc+xloc[0,0]-(((float)texturebuttonmenu[0].width)*scale/2), boarddbopt.yloc+yloc[0,0]-(((float)texturebuttonmenu[0].height*scale)/2), ((float)texturebuttonmenu[menubuttonID].width)*scale+32, ((float)texturebuttonmenu[menubuttonID].height+16)*scale*(totalmenuentries));	
+		wndiblist = new Rect(boarddbopt.xloc+xloc[0,0]-(texturebuttonmenu[0].width*scale/2), boarddbopt.yloc+yloc[0,0]-((texturebuttonmenu[0].height*scale)/2), texturebuttonmenu[menubuttonID].width*scale, ((float)texturebuttonmenu[menubuttonID].height+16)*scale*menuentries[0]);
+		wndoblist = new Rect(boarddbopt.xloc+xloc[0,0]-(texturebuttonmenu[0].width*scale/2), boarddbopt.yloc+yloc[0,0]-((texturebuttonmenu[0].height*scale)/2), texturebuttonmenu[menubuttonID].width*scale+32, ((float)texturebuttonmenu[menubuttonID].height+16)*scale*(totalmenuentries));	
 
 		
 		UIscroll = GUI.BeginScrollView(wndoblist,UIscroll,wndiblist);
@@ -651,7 +651,7 @@ public partial class maingame : MonoBehaviour
 							if ((hs.OwnedDB&powertable[i-1])==0) { GUI.color = new Color(1, 1, 1,0.20f); }
 						} 
 				
-		            GUI.DrawTexture(new Rect(boarddbopt.xloc+xloc[0,i]-(((float)texturebuttonmenu[0].width)*scale/2), boarddbopt.yloc+yloc[0,i]-(((float)texturebuttonmenu[0].height*scale)/2), ((float)texturebuttonmenu[0].width)*scale, ((float)texturebuttonmenu[0].height)*scale), texturebuttonmenu[menubuttonID], ScaleMode.StretchToFill,true,0.0f);	
+		            GUI.DrawTexture(new Rect(boarddbopt.xloc+xloc[0,i]-(texturebuttonmenu[0].width*scale/2), boarddbopt.yloc+yloc[0,i]-((texturebuttonmenu[0].height*scale)/2), texturebuttonmenu[0].width*scale, texturebuttonmenu[0].height*scale), texturebuttonmenu[menubuttonID], ScaleMode.StretchToFill,true,0.0f);	
 					
 					
 	 				gettextsize(text[0,i],basefontsize);    
@@ -665,7 +665,7 @@ public partial class maingame : MonoBehaviour
 		            for(i=0;i<transitioncount2;i++)
 		            { 
 		            	GUI.color = new Color(0.55f, 0.77f, 0.24f,1);
-						GUI.DrawTexture(new Rect(boarddbopt.xloc+xloc[0,currentdatabase]-(((float)texturebuttonmenu[0].width)*scale/2), boarddbopt.yloc+yloc[0,currentdatabase]-(((float)texturebuttonmenu[0].height*scale)/2), ((float)texturebuttonmenu[0].width)*scale, ((float)texturebuttonmenu[0].height)*scale), texturebuttonmenuHL[i], ScaleMode.StretchToFill,true,0.0f);     	
+						GUI.DrawTexture(new Rect(boarddbopt.xloc+xloc[0,currentdatabase]-(texturebuttonmenu[0].width*scale/2), boarddbopt.yloc+yloc[0,currentdatabase]-((texturebuttonmenu[0].height*scale)/2), texturebuttonmenu[0].width*scale, texturebuttonmenu[0].height*scale), texturebuttonmenuHL[i], ScaleMode.StretchToFill,true,0.0f);     	
 		            }	
 				}
 				GUI.color = new Color(1, 1, 1,1);
@@ -676,7 +676,7 @@ public partial class maingame : MonoBehaviour
 
 			if (currentdatabase!=selecteddatabase)
 			{
-			       	GUI.DrawTexture(new Rect((Screen.width-(((float)texturealert.width*scale)/2))/2, (Screen.height-(((float)texturealert.height*scale)/2))/2, ((float)texturealert.width*scale)/2, ((float)texturealert.height*scale)/2), texturealert, ScaleMode.ScaleToFit,true,0.0f);				
+			       	GUI.DrawTexture(new Rect((Screen.width-((texturealert.width*scale)/2))/2, (Screen.height-((texturealert.height*scale)/2))/2, (texturealert.width*scale)/2, (texturealert.height*scale)/2), texturealert, ScaleMode.ScaleToFit,true,0.0f);				
 	
 					float tx = Screen.width/2;
 					float ty = (Screen.height/2)-textysize;
@@ -700,7 +700,7 @@ public partial class maingame : MonoBehaviour
 				my-=wndoblist.yMin;
 				my+=UIscroll.y;
 				
-				my/=(((float)texturebuttonmenu[menubuttonID].height)+16)*scale;
+				my/=((float)texturebuttonmenu[menubuttonID].height+16)*scale;
 				
 				if (my<menuentries[0])
 				{

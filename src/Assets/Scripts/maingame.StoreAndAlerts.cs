@@ -207,7 +207,7 @@ public partial class maingame : MonoBehaviour
 		
 		if(finalpopscount < 0f)
 		{
-			finalpopscount = 2f / (float)finalpopsindmax;
+			finalpopscount = 2f / finalpopsindmax;
 			
 			finalpopsind += 1;
 			if(finalpopsind >= finalpopsindmax)

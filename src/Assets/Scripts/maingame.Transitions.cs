@@ -435,7 +435,7 @@ void checkfinalscorelinks(int mx,int my)
 
             boardmainmenu.init((int)(-textureboard1.width * scale)-scafwd,64.0f*scale,(textureboard1.width / 2.0f)*scale,0.0f,0.0f,(64.0f*scale));
 
-            boardplayarea.init(paxpos*scale,0.0f,0.0f,paxpos*scale,(float)(-textureboard3.height/2.0f*scale),(float)(-((textureboard3.height*scale)+scafht)));
+            boardplayarea.init(paxpos*scale,0.0f,0.0f,paxpos*scale,-textureboard3.height/2.0f*scale,-(textureboard3.height*scale+scafht));
 
             playmusic(soundidmenulooping,0.15f,true);
 
@@ -735,7 +735,7 @@ int butind,butind2;
              }
 
   		     convertscreentodisplayxy(boardplayarea.xloc + xloc[1,currentcatind]-texturebuttonmenu[0].width*scale/2,boardplayarea.yloc + yloc[1,currentcatind]-texturebuttonmenu[0].height*scale/2,1);
-  		     gobjMenuButtonHL[x].transform.position = new Vector3(convx,convy, (float)(45+x/6));
+  		     gobjMenuButtonHL[x].transform.position = new Vector3(convx,convy, 45+x/6);
 		     gobjMenuButtonHL[x].SetActive(true);
              gobjMenuButtonHL[x].GetComponent<Renderer>().material.color = new Color(0.55f,0.77f,0.24f,1.0f);
 
