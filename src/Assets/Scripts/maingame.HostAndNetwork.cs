@@ -29,8 +29,8 @@ void drawboardhighscores()
 	drawtext(txt,boardplayarea.xloc+textureboard3.width*scale/2,yloc,basefontsize,true,new Color(0.945f,0.8125f,0.328f,1f));
 
 	yloc = boardplayarea.yloc+scafht+65*scale+texturetopscores[1].height*scale+4*textysize;
-	wndiblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-174*scale,textysize*26);
-	wndoblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-132*scale,textureboard3.height*scale-yloc+scafht-3*textysize-texturecancel[cancelbuttonstate].height*scale);
+	wndiblist = new Rect(62*scale,yloc,textureboard3.width*scale-174*scale,textysize*26);
+	wndoblist = new Rect(62*scale,yloc,textureboard3.width*scale-132*scale,textureboard3.height*scale-yloc+scafht-3*textysize-texturecancel[cancelbuttonstate].height*scale);
 	UIscroll = GUI.BeginScrollView(wndoblist, UIscroll , wndiblist);
 	
 	yloc = boardplayarea.yloc+scafht+65*scale+texturetopscores[1].height*scale+4*textysize;
@@ -73,8 +73,8 @@ void drawboardstore()
 	drawtext(txt,boardplayarea.xloc+textureboard3.width*scale/2,yloc,basefontsize,true,new Color(0.015f,0.73f,0.015f,1f));
 
 	yloc = boardplayarea.yloc+scafht+65*scale+texturestore[1].height*scale+4*textysize;
-	wndiblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-174*scale,(texturebuttonanswer[0].height+16)*scale*storedatabasename.Length);
-	wndoblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-132*scale,textureboard3.height*scale-yloc+scafht-3*textysize-texturecancel[cancelbuttonstate].height*scale);
+	wndiblist = new Rect(62*scale,yloc,textureboard3.width*scale-174*scale,(texturebuttonanswer[0].height+16)*scale*storedatabasename.Length);
+	wndoblist = new Rect(62*scale,yloc,textureboard3.width*scale-132*scale,textureboard3.height*scale-yloc+scafht-3*textysize-texturecancel[cancelbuttonstate].height*scale);
 	UIscroll = GUI.BeginScrollView(wndoblist, UIscroll , wndiblist);
 	
 	yloc = boardplayarea.yloc+scafht+65*scale+texturestore[1].height*scale+4*textysize;
@@ -681,8 +681,8 @@ void drawboardhelp()
 	txh += 1*textysize;
 	
 	yloc = boardplayarea.yloc+scafht+80*scale+texturehelp[1].height*scale;
-	wndiblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-174*scale,txh);
-	wndoblist = new Rect(0+62*scale,yloc,textureboard3.width*scale-100*scale,textureboard3.height*scale-yloc+scafht-3*textysize-texturecancel[cancelbuttonstate].height*scale);
+	wndiblist = new Rect(62*scale,yloc,textureboard3.width*scale-174*scale,txh);
+	wndoblist = new Rect(62*scale,yloc,textureboard3.width*scale-100*scale,textureboard3.height*scale-yloc+scafht-3*textysize-texturecancel[cancelbuttonstate].height*scale);
 	UIscroll = GUI.BeginScrollView(wndoblist, UIscroll , wndiblist);
 
 	yloc = boardplayarea.yloc+scafht+65*scale+texturehelp[1].height*scale+1*textysize;

@@ -4,7 +4,7 @@ public partial class maingame : MonoBehaviour
 {
     public void loadstockimages ()
     {
-        if (alreadyinit == false) {
+        if (!alreadyinit) {
             texturehelperHL = (Texture2D)Resources.Load ("lifeline_portraitbg");
             texturefbrecommend = (Texture2D)Resources.Load ("fb_like");
             texturestorebuy = (Texture2D)Resources.Load ("button_buynow");
@@ -371,11 +371,11 @@ public partial class maingame : MonoBehaviour
                 gobjScaffold [i].transform.localScale = new Vector3 (vscale, vscale, 0f);
                 gobjScaffold [i].SetActive (false);
             }
-            scafht = (texturescaffold [0].height * scale);
+            scafht = texturescaffold [0].height * scale;
             scafht -= 10 * scale;
-            scafwd = (texturescaffold [2].width * scale);
+            scafwd = texturescaffold [2].width * scale;
             scafwd -= 16 * scale;
-            doorspeed = (texturedoors [0].width / 2f);
+            doorspeed = texturedoors [0].width / 2f;
             
             // FADE
             texturefade = (Texture2D)Resources.Load ("blacktexture");

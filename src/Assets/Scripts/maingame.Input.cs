@@ -712,7 +712,7 @@ void initmusic()
 	musictype = 0;
 	loopaudio = false;
 	Sound[0].GetComponent<AudioSource>().volume = musicvolume;
-	if (Sound[0].GetComponent<AudioSource>().isPlaying == true)
+	if (Sound[0].GetComponent<AudioSource>().isPlaying)
 	{
 		Sound[0].GetComponent<AudioSource>().Stop();	
 	}
@@ -794,7 +794,7 @@ void handlemusic()
 		}
 		if (musicstate == 3)
 		{
-			if (Sound[0].GetComponent<AudioSource>().isPlaying != true)
+			if (!Sound[0].GetComponent<AudioSource>().isPlaying)
 			{
 				musicstate = 0;
 			}

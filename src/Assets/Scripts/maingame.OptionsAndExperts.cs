@@ -120,19 +120,19 @@ public partial class maingame : MonoBehaviour {
 		for (int i=0;i<menuentries[0];i++) {
 			drawmainmenubox(i,boardmainmenu.xloc+scafwd+xloc[0,i],boardmainmenu.yloc+yloc[0,i],xsize[0,i],text[0,i]);
 		}
-		if (hs.soundflag==false) {
+		if (!hs.soundflag) {
 			drawcheckbox(0,boardmainmenu.xloc+scafwd+xloc[0,0],boardmainmenu.yloc+yloc[0,0],false);
 		}
 		else {
 			drawcheckbox(0,boardmainmenu.xloc+scafwd+xloc[0,0],boardmainmenu.yloc+yloc[0,0],true);
 		}
-		if (hs.musicflag==false) {
+		if (!hs.musicflag) {
 			drawcheckbox(1,boardmainmenu.xloc+scafwd+xloc[0,1],boardmainmenu.yloc+yloc[0,1],false);
 		}
 		else {
 			drawcheckbox(1,boardmainmenu.xloc+scafwd+xloc[0,1],boardmainmenu.yloc+yloc[0,1],true);
 		}
-		if (hs.confirmflag==false) {
+		if (!hs.confirmflag) {
 			drawcheckbox(2,boardmainmenu.xloc+scafwd+xloc[0,2],boardmainmenu.yloc+yloc[0,2],false);
 		}
 		else {
@@ -296,7 +296,7 @@ public partial class maingame : MonoBehaviour {
                 drawtextblock(lifelinefeedback2,boardhelpers.xloc+tempxoff,boardhelpers.yloc+tempyoff,basefontsize,tempmax,false,new Color(0.519f,0.5f,0.542f,1));
             }
 		}
-        if (helperflag==false) {
+        if (!helperflag) {
             for (int i = 0;i<totallifelines;i++) {
                 tempxoff = boardhelpers.xloc+lifelinesxloc[i]-lifelinesxsize[i]/2;
                 tempyoff = boardhelpers.yloc+lifelinesyloc[i]-lifelinesysize[i]/2;
@@ -401,7 +401,7 @@ public partial class maingame : MonoBehaviour {
             rc = 0;
             while (true) {
                 qi = Random.Range(0,questioncounts[m,pi]);
-                if (isquestionarepeat(questionids[m,pi,qi])==false) {
+                if (!isquestionarepeat(questionids[m,pi,qi])) {
                     break;
                 }
                 rc = rc + 1;

@@ -502,18 +502,18 @@ public partial class maingame : MonoBehaviour {
             gobjBrains[i, 1].SetActive(false);
         }
         convertscreentodisplayxy(boardplayarea.xloc, boardplayarea.yloc + scafht, 1);
-        gobjBoards[2].transform.position = new Vector3(convx, convy, 0 + 100);
+        gobjBoards[2].transform.position = new Vector3(convx, convy, 100);
         gobjBoards[2].SetActive(true);
         drawboardxmas();
         
         convertscreentodisplayxy(boardplayarea.xloc + 75 * scale, boardplayarea.yloc, 1);
-        gobjScaffold[0].transform.position = new Vector3(convx, convy, 0 + 105);
+        gobjScaffold[0].transform.position = new Vector3(convx, convy, 105);
         gobjScaffold[0].SetActive(true);
         convertscreentodisplayxy(boardplayarea.xloc + textureboard3.width * scale - 75 * scale - texturescaffold[0].width * scale, boardplayarea.yloc, 1);
-        gobjScaffold[1].transform.position = new Vector3(convx, convy, 0 + 105);
+        gobjScaffold[1].transform.position = new Vector3(convx, convy, 105);
         gobjScaffold[1].SetActive(true);
         convertscreentodisplayxy(boardplayarea.xloc + (((float)textureboard3.width) - ((float)textureselectcat[0].width)) * scale / 2, boardplayarea.yloc + scafht + selectcatoffset*scale, 1);
-        gobjSelectCat[1].transform.position = new Vector3(convx, convy, 0 + 98);
+        gobjSelectCat[1].transform.position = new Vector3(convx, convy, 98);
         gobjSelectCat[1].SetActive(true);
 
         for (i = 0; i < menuentries[1]; i++) {
@@ -543,7 +543,7 @@ public partial class maingame : MonoBehaviour {
             } else {
                 gobjBrains[i, 0].GetComponent<Renderer>().material.color = new Color(1, 1, 1, 1);
             }
-            gobjBrains[i, 0].transform.position = new Vector3(convx, convy, 0 + 94);
+            gobjBrains[i, 0].transform.position = new Vector3(convx, convy, 94);
             gobjBrains[i, 0].SetActive(true);
         }
     }
@@ -554,7 +554,7 @@ public partial class maingame : MonoBehaviour {
         }
         if (gobjCatButton[ind] == null) {
             gobjCatButton[ind] = new GameObject();
-            gobjCatButton[ind].name = ("Cat Button " + ind);
+            gobjCatButton[ind].name = "Cat Button " + ind;
             gobjCatButton[ind].AddComponent<SpriteRenderer>();
             gobjCatButton[ind].GetComponent<SpriteRenderer>().sprite = new Sprite();
             Rect rec;
@@ -570,7 +570,7 @@ public partial class maingame : MonoBehaviour {
             gobjCatButton[ind].GetComponent<Renderer>().material.color = new Color(1, 1, 1, 1);
         }
         convertscreentodisplayxy(xloc - texturebuttonmenu[0].width * scale / 2, yloc - texturebuttonmenu[0].height * scale / 2, 1);
-        gobjCatButton[ind].transform.position = new Vector3(convx, convy, 0 + 95);
+        gobjCatButton[ind].transform.position = new Vector3(convx, convy, 95);
         gobjCatButton[ind].SetActive(true);
         gettextsize(msg, basefontsize);
         if (size.x <= xsize - 20 * scale) {
@@ -588,7 +588,7 @@ public partial class maingame : MonoBehaviour {
         }
         if (gobjAnsButton[ind] == null) {
             gobjAnsButton[ind] = new GameObject();
-            gobjAnsButton[ind].name = ("Answer Button " + ind);
+            gobjAnsButton[ind].name = "Answer Button " + ind;
             gobjAnsButton[ind].AddComponent<SpriteRenderer>();
             gobjAnsButton[ind].GetComponent<SpriteRenderer>().sprite = new Sprite();
             Rect rec;
@@ -604,7 +604,7 @@ public partial class maingame : MonoBehaviour {
             gobjAnsButton[ind].GetComponent<Renderer>().material.color = new Color(1, 1, 1, 1);
         }
         convertscreentodisplayxy(xloc - texturebuttonanswer[0].width * scale / 2, yloc - texturebuttonanswer[0].height * scale / 2,1);
-        gobjAnsButton[ind].transform.position = new Vector3(convx, convy, 0 + 96);
+        gobjAnsButton[ind].transform.position = new Vector3(convx, convy, 96);
         gobjAnsButton[ind].SetActive(true);
 
         gettextsize(msg, basefontsize);

@@ -155,7 +155,7 @@ public partial class maingame : MonoBehaviour{
 				if(transitioncount==6){
 					transitioncount=0;
 					transitionstate++;
-					if(transitionstate==3 && hs.confirmflag==false){
+					if(transitionstate==3 && !hs.confirmflag){
 						initresult();
 						return;
 					}
@@ -227,7 +227,7 @@ public partial class maingame : MonoBehaviour{
 		for(int j=0;j<transitioncount2;j++){
 			if(gobjAnsButtonHL[j]==null){
 				gobjAnsButtonHL[j]= new GameObject();
-				gobjAnsButtonHL[j].name="Answer Button HL "+(j);
+				gobjAnsButtonHL[j].name="Answer Button HL "+j;
 				gobjAnsButtonHL[j].AddComponent<SpriteRenderer>();
 				gobjAnsButtonHL[j].GetComponent<SpriteRenderer>().sprite =new Sprite();
 				Rect re=new Rect(0,0, texturebuttonanswerHL[0].width, texturebuttonanswerHL[0].height);
@@ -304,7 +304,7 @@ public partial class maingame : MonoBehaviour{
 		for(int j=0;j<6;j++){
 			if(gobjAnsButtonHL[j]==null){
 				gobjAnsButtonHL[j]= new GameObject();
-				gobjAnsButtonHL[j].name="Answer Button HL "+(j);
+				gobjAnsButtonHL[j].name="Answer Button HL "+j;
 				gobjAnsButtonHL[j].AddComponent<SpriteRenderer>();
 				gobjAnsButtonHL[j].GetComponent<SpriteRenderer>().sprite =new Sprite();
 				Rect re=new Rect(0,0, texturebuttonanswerHL[0].width, texturebuttonanswerHL[0].height);
@@ -431,7 +431,7 @@ public partial class maingame : MonoBehaviour{
 			ecy=boardplayarea.yloc+scafht+10*scale;
 			createeffect(0,"confetti3d",ecx,ecy,19);
 				
-			ecx=boardplayarea.xloc+textureboard3.width*scale-75*scale-(((texturescaffold[0].width)*scale)/2);
+			ecx=boardplayarea.xloc+textureboard3.width*scale-75*scale-texturescaffold[0].width*scale/2;
 			ecy=boardplayarea.yloc+scafht+10*scale;
 			createeffect(1,"confetti3d",ecx,ecy,19);	
 		}

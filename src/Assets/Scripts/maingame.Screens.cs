@@ -266,7 +266,7 @@ public partial class maingame : MonoBehaviour
 			gobjDoors[i].transform.position = new Vector3(convx, convy, 20-i);
 		}
 		
-		if (doorlocs[0]<(doorlocsx[0]))
+		if (doorlocs[0]<doorlocsx[0])
 		{
 			cleardoors();
 			gamestate=gamestatemainmenu;
@@ -354,9 +354,9 @@ public partial class maingame : MonoBehaviour
 		{
 			mouseeventtype=0;
 			
-			if (boardhelpers.ready==false) return;
+			if (!boardhelpers.ready) return;
 			
-			if (helperflag==false) 
+			if (!helperflag) 
 			{
 				for (i=0;i<totallifelines;i++)
 				{
@@ -368,7 +368,7 @@ public partial class maingame : MonoBehaviour
 						bool tb4 = (my<boardhelpers.yloc+lifelinesyloc[i]+lifelinesysize[i]/2);
 						bool tb5 = (lifelinesactive[i]==1);
 						
-						if ((tb1) && (tb2) && (tb3) && (tb4) && (tb5))
+						if (tb1 && tb2 && tb3 && tb4 && tb5)
 						{
 							usehelper(i); 
 							lifelinesactive[i]=0;
@@ -489,7 +489,7 @@ public partial class maingame : MonoBehaviour
 		cancelysize=texturecancel[cancelbuttonstate].height*scale;
 		
 		int i;
-		float tempy = texturebuttonmenu[0].height*scale*1f+(90*scale)+(textysize*4);
+		float tempy = texturebuttonmenu[0].height*scale+(90*scale)+(textysize*4);
 		
 
 
@@ -754,7 +754,7 @@ public partial class maingame : MonoBehaviour
 		{
 			int tc=UnityEngine.Random.Range(0,categorycount);
 			
-			if (ishelperused(tc)==false)
+			if (!ishelperused(tc))
 			{
 				currenthelpers[i]=tc;
 			}

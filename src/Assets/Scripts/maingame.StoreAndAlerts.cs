@@ -217,7 +217,7 @@ public partial class maingame : MonoBehaviour
 			
 			x = UnityEngine.Random.Range(0,800*scale);
 			x -= 400*scale;
-			x += (boardplayarea.xloc + (textureboard3.width/2*scale));
+			x += boardplayarea.xloc + (textureboard3.width/2*scale);
 			
 			y = UnityEngine.Random.Range(0,600*scale);
 			y -= 350*scale;
@@ -233,7 +233,7 @@ public partial class maingame : MonoBehaviour
 		
 		height = texturebubble.height - 45;
 		height *= scale * 1.5f;
-		if((hostlit == false) || (gamestate == gamestateselectdb) || (gamestate == gamestateselectdbload))
+		if(!hostlit || gamestate == gamestateselectdb || gamestate == gamestateselectdbload)
 		{
 			gobjSpotlight.SetActive(false);
 			GUI.color = new Color(0.05f,0.05f,0.05f,1);
@@ -313,7 +313,7 @@ public partial class maingame : MonoBehaviour
 					true, Color.black);
 				drawtext(hosttalktext[3],
 					hostx + bubblexoff  + (texturebubble.width*scale/2)*1.5f,
-					hosty + bubbleyoff + (height/2) + textysize*1f,
+					hosty + bubbleyoff + (height/2) + textysize,
 					basefontsize,
 					true, Color.black);
 			}
@@ -591,7 +591,7 @@ public partial class maingame : MonoBehaviour
 			
 		
 		y += size.y;
-		y += (1f * textysize);
+		y += textysize;
 		
 		t = "Price: " + storedatabaseprice[databasepurchaseindex];
 		drawtext(t,

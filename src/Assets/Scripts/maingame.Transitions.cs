@@ -321,7 +321,7 @@ if ((mouseeventtype == mouseeventtypefire1up) || (mouseeventtype == mouseeventty
   {
     if (mx > panicxloc) // only show panic
     {
-       if ((mx < (panicxloc+(texturepanic[0].width*scale))))
+       if (mx < (panicxloc+(texturepanic[0].width*scale)))
        {
           if ((my > panicyloc) && (my < (panicyloc + texturepanic[0].height*scale)) )
           {
@@ -353,7 +353,7 @@ void checktransitionstartlinks(int mx,int my)
 
       gamestate = gamestateselectcategory;
 
-      boardmainmenu.init(-10000,(-10000),0.0f,(-10000),0.0f,(-10000));
+      boardmainmenu.init(-10000,-10000,0.0f,-10000,0.0f,-10000);
 
       boardplayarea.init(paxpos*scale,0.0f,0.0f,paxpos*scale,0.0f,0.0f);
 

@@ -69,7 +69,7 @@ public partial class maingame : MonoBehaviour
 
 	public void resetgame()
 	{
-		Camera.main.orthographicSize = Screen.height / 2f * 1f;
+		Camera.main.orthographicSize = Screen.height / 2f;
 		running = true;
 		initintro();
 		joyxpos = Screen.width / 2;
@@ -100,7 +100,7 @@ public partial class maingame : MonoBehaviour
 	public void initsplash()
 	{
 		gamestate = gamestatesplash;
-		float num = doorlocs[0] = 0f + (Screen.width - texturedoors[0].width * hscale * 6f) / 2f;
+		float num = doorlocs[0] = (Screen.width - texturedoors[0].width * hscale * 6f) / 2f;
 		float num2 = texturedoors[0].width * hscale;
 		doorlocs[1] = num + num2 * 1f;
 		doorlocs[2] = num + num2 * 2f;
@@ -486,7 +486,7 @@ public partial class maingame : MonoBehaviour
 		{
 			for (int k = 0; k < 1; k++)
 			{
-				if (!(texturething[k] != null))
+				if (texturething[k] == null)
 				{
 					texturething[k] = Resources.Load<Texture2D>(path + "/thing_" + k);
 				}
