@@ -33,7 +33,6 @@ void drawboardhighscores()
 	wndoblist = new Rect(62*scale,yloc,textureboard3.width*scale-132*scale,textureboard3.height*scale-yloc+scafht-3*textysize-texturecancel[cancelbuttonstate].height*scale);
 	UIscroll = GUI.BeginScrollView(wndoblist, UIscroll , wndiblist);
 	
-	yloc = boardplayarea.yloc+scafht+65*scale+texturetopscores[1].height*scale+4*textysize;
 	int start = 0;
 	if( hs.score[0] == 11 )
 		start = 1;				// first one filled
@@ -77,7 +76,6 @@ void drawboardstore()
 	wndoblist = new Rect(62*scale,yloc,textureboard3.width*scale-132*scale,textureboard3.height*scale-yloc+scafht-3*textysize-texturecancel[cancelbuttonstate].height*scale);
 	UIscroll = GUI.BeginScrollView(wndoblist, UIscroll , wndiblist);
 	
-	yloc = boardplayarea.yloc+scafht+65*scale+texturestore[1].height*scale+4*textysize;
 	int x;			// temp
 	// draw database buttons and lables
 	for( x = 0;x < storedatabasename.Length;x++ )

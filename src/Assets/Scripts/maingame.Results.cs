@@ -73,11 +73,7 @@ public partial class maingame : MonoBehaviour{
 		transitiontime2=transitiontimeresult2;
 		transitioncount2=0;
 		selectedanswer = ch;
-		if(ch==correctanswerind){
-			gamestate=gamestatetransitionresultin;
-		} else {
-			gamestate=gamestatetransitionresultin;
-		}
+		gamestate=gamestatetransitionresultin;
 		initlightpatternPA(1);
 		
 		int randtext=UnityEngine.Random.Range(0,5);
@@ -236,11 +232,9 @@ public partial class maingame : MonoBehaviour{
 				gobjAnsButtonHL[j].transform.localScale=new Vector3(scale,scale,0);	
 				gobjAnsButtonHL[j].SetActive(false);
 			}
-			float zoffset=0;
-			
 			convertscreentodisplayxy(boardplayarea.xloc+xloc[2,chosenanswerind]-((texturebuttonanswerHL[0].width*scale)/2),
 				boardplayarea.yloc+yloc[2,chosenanswerind]-((texturebuttonanswerHL[0].height*scale)/2),1.0f);
-			gobjAnsButtonHL[j].transform.position = new Vector3(convx,convy,95+zoffset);
+			gobjAnsButtonHL[j].transform.position = new Vector3(convx,convy,95);
 			gobjAnsButtonHL[j].SetActive(true);
 			gobjAnsButtonHL[j].GetComponent<Renderer>().material.color = new Color( 0.55f,0.77f,0.24f,1f);	
 		}
@@ -313,11 +307,9 @@ public partial class maingame : MonoBehaviour{
 				gobjAnsButtonHL[j].transform.localScale=new Vector3(scale,scale,0);	
 				gobjAnsButtonHL[j].SetActive(false);
 			}
-			float zoffset=0;
-			
 			convertscreentodisplayxy(boardplayarea.xloc+xloc[2,chosenanswerind]-((texturebuttonanswerHL[0].width*scale)/2),
 				boardplayarea.yloc+yloc[2,chosenanswerind]-((texturebuttonanswerHL[0].height*scale)/2),1.0f);
-			gobjAnsButtonHL[j].transform.position = new Vector3(convx,convy,95+zoffset);
+			gobjAnsButtonHL[j].transform.position = new Vector3(convx,convy,95);
 			gobjAnsButtonHL[j].SetActive(true);
 			gobjAnsButtonHL[j].GetComponent<Renderer>().material.color = new Color( 0.55f,0.77f,0.24f,0.1f);	
 		}
