@@ -204,14 +204,14 @@ public partial class maingame : MonoBehaviour{
 		
 		GUI.color=new Color(1,1,1,1);
 		for(int i=0;i<menuentries[2];i++){
-			int dit = 4;
+			int butind = 4;
 			gobjAnsButton[i].SetActive(false);
 			if(i!=chosenanswerind){
 				GUI.color=new Color(1,1,1,0.2f);
-				drawanswerbox(i, boardplayarea.xloc+xloc[2,i], boardplayarea.yloc+yloc[2,i], xsize[2,i], text[2,i],dit,true);
+				drawanswerbox(i, boardplayarea.xloc+xloc[2,i], boardplayarea.yloc+yloc[2,i], xsize[2,i], text[2,i],butind,true);
 			}else{
 				GUI.color=new Color(1,1,1,1);
-				drawanswerbox(i, boardplayarea.xloc+xloc[2,i], boardplayarea.yloc+yloc[2,i], xsize[2,i], text[2,i],dit,false);
+				drawanswerbox(i, boardplayarea.xloc+xloc[2,i], boardplayarea.yloc+yloc[2,i], xsize[2,i], text[2,i],butind,false);
 			}
 			GUI.color=new Color(1,1,1,1);
 		}		
@@ -226,9 +226,9 @@ public partial class maingame : MonoBehaviour{
 				gobjAnsButtonHL[j].name="Answer Button HL "+j;
 				gobjAnsButtonHL[j].AddComponent<SpriteRenderer>();
 				gobjAnsButtonHL[j].GetComponent<SpriteRenderer>().sprite =new Sprite();
-				Rect re=new Rect(0,0, texturebuttonanswerHL[0].width, texturebuttonanswerHL[0].height);
-				Vector2 pi=new Vector2(0,1);
-				gobjAnsButtonHL[j].GetComponent<SpriteRenderer>().sprite=Sprite.Create(texturebuttonanswerHL[0],re,pi,1f);
+				Rect rect=new Rect(0,0, texturebuttonanswerHL[0].width, texturebuttonanswerHL[0].height);
+				Vector2 pivot=new Vector2(0,1);
+				gobjAnsButtonHL[j].GetComponent<SpriteRenderer>().sprite=Sprite.Create(texturebuttonanswerHL[0],rect,pivot,1f);
 				gobjAnsButtonHL[j].transform.localScale=new Vector3(scale,scale,0);	
 				gobjAnsButtonHL[j].SetActive(false);
 			}
@@ -279,14 +279,14 @@ public partial class maingame : MonoBehaviour{
 		
 		GUI.color=new Color(1,1,1,1);
 		for(int i=0;i<menuentries[2];i++){
-			int dit=4;
+			int butind=4;
 			gobjAnsButton[i].SetActive(false);
 			if(i!=chosenanswerind){
 				GUI.color=new Color(1,1,1,0.2f);
-				drawanswerbox(i, boardplayarea.xloc+xloc[2,i], boardplayarea.yloc+yloc[2,i], xsize[2,i], text[2,i],dit,true);
+				drawanswerbox(i, boardplayarea.xloc+xloc[2,i], boardplayarea.yloc+yloc[2,i], xsize[2,i], text[2,i],butind,true);
 			}else{
 				GUI.color=new Color(1,1,1,0.1f);
-				drawanswerbox(i, boardplayarea.xloc+xloc[2,i], boardplayarea.yloc+yloc[2,i], xsize[2,i], text[2,i],dit,false);
+				drawanswerbox(i, boardplayarea.xloc+xloc[2,i], boardplayarea.yloc+yloc[2,i], xsize[2,i], text[2,i],butind,false);
 			}
 			GUI.color=new Color(1,1,1,1);
 		}		
@@ -301,9 +301,9 @@ public partial class maingame : MonoBehaviour{
 				gobjAnsButtonHL[j].name="Answer Button HL "+j;
 				gobjAnsButtonHL[j].AddComponent<SpriteRenderer>();
 				gobjAnsButtonHL[j].GetComponent<SpriteRenderer>().sprite =new Sprite();
-				Rect re=new Rect(0,0, texturebuttonanswerHL[0].width, texturebuttonanswerHL[0].height);
-				Vector2 pi=new Vector2(0,1);
-				gobjAnsButtonHL[j].GetComponent<SpriteRenderer>().sprite=Sprite.Create(texturebuttonanswerHL[0],re,pi,1f);
+				Rect rect=new Rect(0,0, texturebuttonanswerHL[0].width, texturebuttonanswerHL[0].height);
+				Vector2 pivot=new Vector2(0,1);
+				gobjAnsButtonHL[j].GetComponent<SpriteRenderer>().sprite=Sprite.Create(texturebuttonanswerHL[0],rect,pivot,1f);
 				gobjAnsButtonHL[j].transform.localScale=new Vector3(scale,scale,0);	
 				gobjAnsButtonHL[j].SetActive(false);
 			}

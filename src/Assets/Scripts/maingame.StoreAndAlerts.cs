@@ -339,19 +339,19 @@ public partial class maingame : MonoBehaviour
 		
 		gamestate = gamestatepingstore;
 		
-		string date = trackerurl;
-		date += "rnd=" + CurrentTimeMillis();
-		date += "&action=600";
-	    loadURL(date);
+		string url = trackerurl;
+		url += "rnd=" + CurrentTimeMillis();
+		url += "&action=600";
+	    loadURL(url);
 	}
 	
 	private void checkcodeOK()
 	{
-		string date = trackerurl;
-		date += "rnd=" + CurrentTimeMillis();
-		date += "&action=800";
-		date += "&code=" + strinputcode1 + strinputcode2 + strinputcode3 + strinputcode4 + strinputcode5;
-	    loadURL(date);
+		string url = trackerurl;
+		url += "rnd=" + CurrentTimeMillis();
+		url += "&action=800";
+		url += "&code=" + strinputcode1 + strinputcode2 + strinputcode3 + strinputcode4 + strinputcode5;
+	    loadURL(url);
 	}
 	
 	private void initpingstorealert()

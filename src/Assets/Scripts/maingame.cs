@@ -37,12 +37,12 @@ public partial class maingame : MonoBehaviour
 		return System.DateTime.UtcNow.Ticks / 10000L;
 	}
 
-	private int parseint(string stem1)
+	private int parseint(string str)
 	{
 		int result;
 		try
 		{
-			result = Convert.ToInt32(stem1);
+			result = Convert.ToInt32(str);
 		}
 		catch (FormatException ex)
 		{
@@ -52,12 +52,12 @@ public partial class maingame : MonoBehaviour
 		return result;
 	}
 
-	private static long parselong(string stem1)
+	private static long parselong(string str)
 	{
 		long result;
 		try
 		{
-			result = Convert.ToInt64(stem1);
+			result = Convert.ToInt64(str);
 		}
 		catch (FormatException ex)
 		{
@@ -100,19 +100,19 @@ public partial class maingame : MonoBehaviour
 	public void initsplash()
 	{
 		gamestate = gamestatesplash;
-		float num = doorlocs[0] = (Screen.width - texturedoors[0].width * hscale * 6f) / 2f;
-		float num2 = texturedoors[0].width * hscale;
-		doorlocs[1] = num + num2 * 1f;
-		doorlocs[2] = num + num2 * 2f;
-		doorlocs[3] = num + num2 * 3f;
-		doorlocs[4] = num + num2 * 4f;
-		doorlocs[5] = num + num2 * 5f;
-		doorlocsx[0] = num + num2 * -1f + 10f * scale;
-		doorlocsx[1] = num + num2 * 0f + 10f * scale;
-		doorlocsx[2] = num + num2 * 1f + 10f * scale;
-		doorlocsx[3] = num + num2 * 4f - 10f * scale;
-		doorlocsx[4] = num + num2 * 5f - 10f * scale;
-		doorlocsx[5] = num + num2 * 6f - 10f * scale;
+		float doorsleft = doorlocs[0] = (Screen.width - texturedoors[0].width * hscale * 6f) / 2f;
+		float doorwidth = texturedoors[0].width * hscale;
+		doorlocs[1] = doorsleft + doorwidth * 1f;
+		doorlocs[2] = doorsleft + doorwidth * 2f;
+		doorlocs[3] = doorsleft + doorwidth * 3f;
+		doorlocs[4] = doorsleft + doorwidth * 4f;
+		doorlocs[5] = doorsleft + doorwidth * 5f;
+		doorlocsx[0] = doorsleft + doorwidth * -1f + 10f * scale;
+		doorlocsx[1] = doorsleft + doorwidth * 0f + 10f * scale;
+		doorlocsx[2] = doorsleft + doorwidth * 1f + 10f * scale;
+		doorlocsx[3] = doorsleft + doorwidth * 4f - 10f * scale;
+		doorlocsx[4] = doorsleft + doorwidth * 5f - 10f * scale;
+		doorlocsx[5] = doorsleft + doorwidth * 6f - 10f * scale;
 		initfadein();
 	}
 
